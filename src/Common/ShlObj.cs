@@ -1,0 +1,6 @@
+using Microsoft.Win32;
+using TelbeRo.Common.Shell;
+
+namespace TelbeRo.Common
+{
+}

@@ -1,0 +1,3 @@
+namespace TelbeRo.Cube.Leaflet.Commands
+{
+}
