@@ -1,4 +1,3 @@
-using TelbeRo.Common.WindowsApi;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -584,7 +583,7 @@ namespace TelbeRo.Common.Forms
 
 			if (!VerticalScroll.Visible)
 			{
-				var handle = (IntPtr)Handle;
+				var handle = IsHandleCreated ? Handle : IntPtr.Zero;
 				// When content fits, the forced bar is greyed out instead of hidden.
 				// setDisableScroll then stops UsableWidth from subtracting the bar a second time.
 				EnableScrollBar(handle, (uint)SBTYPES.SB_VERT, (uint)SBArrows.ESB_DISABLE_BOTH);

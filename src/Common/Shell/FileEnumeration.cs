@@ -181,7 +181,7 @@ namespace TelbeRo.Common.Shell
 			// timestamp, so FileSize stays 0.
 			if (path != string.Empty)
 			{
-				fileInfo.UpdateTimeStamp = File.GetLastWriteTime(path);
+				fileInfo.UpdateTimeStamp = System.IO.File.GetLastWriteTime(path);
 				if (!fileInfo.IsFolder)
 				{
 					System.IO.FileInfo file = new System.IO.FileInfo(path);

@@ -435,12 +435,12 @@ namespace TelbeRo.Common.Forms.Printing
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PrintPreviewForm));
-            this.splitContainer = new TelbeRo.Common.Forms.Printing.SplitContainerEx();
+            this.splitContainer = new TelbeRo.Common.Forms.SplitContainerEx();
             this.printListTileView = new TelbeRo.Common.Forms.Printing.PrintListTileView();
             this.waitPictureBox = new System.Windows.Forms.PictureBox();
             this.printPreviewControl = new TelbeRo.Common.Forms.Printing.PrintPreviewControl();
-            this.shadowControl1 = new TelbeRo.Common.Forms.Printing.ShadowControl();
-            this.toolStrip1 = new TelbeRo.Common.Forms.Printing.ToolStripEx();
+            this.shadowControl1 = new TelbeRo.Common.Forms.ShadowControl();
+            this.toolStrip1 = new TelbeRo.Common.Forms.ToolStripEx();
             this.printToolStripBtn = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.zoomToolStripDropDownButton = new System.Windows.Forms.ToolStripDropDownButton();
@@ -626,7 +626,7 @@ namespace TelbeRo.Common.Forms.Printing
         #endregion
 
         private System.ComponentModel.IContainer components = null;
-        private TelbeRo.Common.Forms.Printing.SplitContainerEx splitContainer;
+        private TelbeRo.Common.Forms.SplitContainerEx splitContainer;
         private System.Windows.Forms.ToolStripButton printToolStripBtn;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
@@ -640,8 +640,8 @@ namespace TelbeRo.Common.Forms.Printing
         private TelbeRo.Common.Forms.Printing.PrintListTileView printListTileView;
         private TelbeRo.Common.Forms.Printing.PrintPreviewControl printPreviewControl;
         private System.Windows.Forms.ToolStripDropDownButton zoomToolStripDropDownButton;
-        private TelbeRo.Common.Forms.Printing.ShadowControl shadowControl1;
-        private TelbeRo.Common.Forms.Printing.ToolStripEx toolStrip1;
+        private TelbeRo.Common.Forms.ShadowControl shadowControl1;
+        private TelbeRo.Common.Forms.ToolStripEx toolStrip1;
         private System.Windows.Forms.PictureBox waitPictureBox;
         #endregion
     }
