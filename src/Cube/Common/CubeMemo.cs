@@ -66,7 +66,7 @@ namespace TelbeRo.Cube.Common
 		private static string GetLink(string memoFolder, string imageFilename)
 		{
 			string cubeMemoTxt = GetCubeMemoTxtPath(memoFolder);
-			if (File.Exists(cubeMemoTxt))
+			if (System.IO.File.Exists(cubeMemoTxt))
 			{
 				using (StreamReader sr = new StreamReader(cubeMemoTxt))
 				{
@@ -126,15 +126,15 @@ namespace TelbeRo.Cube.Common
 				if (!String.IsNullOrEmpty(memoFolder))
 				{
 					string cubeMemoTxt = GetCubeMemoTxtPath(memoFolder);
-					if (File.Exists(cubeMemoTxt))
+					if (System.IO.File.Exists(cubeMemoTxt))
 					{
-						FileAttributes fileAttributes = File.GetAttributes(cubeMemoTxt);
+						FileAttributes fileAttributes = System.IO.File.GetAttributes(cubeMemoTxt);
 						// The file is written only when it is not already hidden, and its other
 						// attributes are kept.
 						if ((fileAttributes & FileAttributes.Hidden) == 0)
 						{
 							fileAttributes = fileAttributes | FileAttributes.Hidden;
-							File.SetAttributes(cubeMemoTxt, fileAttributes);
+							System.IO.File.SetAttributes(cubeMemoTxt, fileAttributes);
 						}
 					}
 				}

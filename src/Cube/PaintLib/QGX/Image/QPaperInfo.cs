@@ -2,7 +2,6 @@ namespace TelbeRo.Cube.PaintLib.QGX.Image
 {
     using System.Drawing;
     using System.Drawing.Drawing2D;
-    using TelbeRo.Cube.PaintLib.QGX.Base;
     using TelbeRo.Cube.PaintLib.QGX.Dimension;
 
     /// <summary>

@@ -6,8 +6,9 @@ using System.Collections;
 
 namespace TelbeRo.Cube.PaintLib.QGX.Utility
 {
-    public interface IQBitReader
+    public interface IQBitReader : System.IDisposable
     {
+        int LeftBytes { get; }
         void Detach();
         void Close();
         bool IsClosed();

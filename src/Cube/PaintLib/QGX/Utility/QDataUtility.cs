@@ -305,6 +305,7 @@ namespace TelbeRo.Cube.PaintLib.QGX.Utility
 
 		/// <summary>読み込み完了判定します</summary>
 		public abstract bool IsClosed();
+		public abstract int LeftBytes { get; }
 
 		/// <summary>1バイト読み込むための標準の実装</summary>
 		protected abstract int ReadByteImpl();
@@ -571,6 +572,7 @@ namespace TelbeRo.Cube.PaintLib.QGX.Utility
 			// Closing this reader closes the given stream; Detach leaves the stream open.
 			InnerStream = stream;
 		}
+		public override int LeftBytes { get { return (int)(InnerStream.Length - InnerStream.Position); } }
 
 		/// <summary>読み込み完了判定します</summary>
 		public override bool IsClosed()
