@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using TelbeRo.Common;
 using TelbeRo.Common.Forms;
+using TelbeRo.Common.Forms.Printing;
 using Xunit;
 
 namespace Leaflet.Tests
@@ -36,6 +37,8 @@ namespace Leaflet.Tests
                 Assert.Equal(" の詳細情報", form.Text);
             using (var zoom = new ZoomControl(null))
                 Assert.Equal(new Size(220, 250), zoom.Size);
+            using (var preview = new PrintPreviewForm(null, null))
+                Assert.Equal("印刷プレビュー", preview.Text);
             using (var list = new FileListView())
                 Assert.Equal(new Size(300, 200), list.Size);
         }

@@ -68,7 +68,7 @@ namespace TelbeRo.Common.Forms
             if (hr != 0)
                 throw new COMException("SHGetImageListに失敗しました。", hr);
 
-            object imageList = Marshal.GetTypedObjectForIUnknown(ppv, typeof(IImageList));
+            object imageList = Marshal.GetObjectForIUnknown(ppv);
             Marshal.Release(ppv);
 
             return new ComImageList((IImageList)imageList);

@@ -41,7 +41,7 @@ namespace TelbeRo.Common.Shell
 			if (hr != 0)
 				throw new COMException("SHGetDesktopFolderに失敗しました。", hr);
 
-			object shellFolder = Marshal.GetTypedObjectForIUnknown(ppshf, typeof(IShellFolder));
+			object shellFolder = Marshal.GetObjectForIUnknown(ppshf);
 			Marshal.Release(ppshf);
 
 			return new ShellFolder((IShellFolder)shellFolder);
@@ -55,7 +55,7 @@ namespace TelbeRo.Common.Shell
 			if (hr != 0)
 				throw new COMException("IShellFolder.BindToObjectに失敗しました。", hr);
 
-			object shellFolder = Marshal.GetTypedObjectForIUnknown(ppvOut, typeof(IShellFolder));
+			object shellFolder = Marshal.GetObjectForIUnknown(ppvOut);
 			Marshal.Release(ppvOut);
 
 			return new ShellFolder((IShellFolder)shellFolder);
@@ -80,7 +80,7 @@ namespace TelbeRo.Common.Shell
 			if (hr != 0)
 				throw new COMException("IShellFolder.EnumObjectsに失敗しました。", hr);
 
-			object itemIDList = Marshal.GetTypedObjectForIUnknown(enumIDList, typeof(IEnumIDList));
+			object itemIDList = Marshal.GetObjectForIUnknown(enumIDList);
 			Marshal.Release(enumIDList);
 
 			return new EnumIDList((IEnumIDList)itemIDList);

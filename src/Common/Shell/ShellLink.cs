@@ -29,7 +29,7 @@ namespace TelbeRo.Common.Shell
 			if (hr != 0)
 				throw new COMException("CoCreateInstance(ShellLink)に失敗しました。", hr);
 
-			shellLink = (IShellLinkW)Marshal.GetTypedObjectForIUnknown(ppv, typeof(IShellLinkW));
+			shellLink = (IShellLinkW)Marshal.GetObjectForIUnknown(ppv);
 			Marshal.Release(ppv);
 
 			((IPersistFile)shellLink).Load(lnkPath, STGM_READ);
