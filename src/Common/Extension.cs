@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -16,7 +20,7 @@ namespace TelbeRo
         /// <param name="kana">かなの多い文言</param>
         internal static string Kana(this string normal, string kana)
         {
-            return normal;
+            return Cube.Common.Setting.EasyMode ? kana : normal;
         }
 
         /// <summary>
@@ -79,6 +83,64 @@ namespace TelbeRo
                     return radio.Tag;
             }
             return null;
+        }
+
+        /// <summary>
+        /// 子コントロールのうちチェックされた <see cref="Common.Forms.RadioImageButton"/> の Tag を返します。なければ null です。
+        /// </summary>
+        internal static object GetCheckedRadioImageButtonTag(this Control container)
+        {
+            var button = container.GetRadioImageButtons().FirstOrDefault(b => b.Checked);
+            return button != null ? button.Tag : null;
+        }
+
+        /// <summary>
+        /// 子コントロールの <see cref="Common.Forms.RadioImageButton"/> を並び順に返します。
+        /// </summary>
+        internal static IEnumerable<Common.Forms.RadioImageButton> GetRadioImageButtons(this Control container)
+        {
+            return container.Controls.OfType<Common.Forms.RadioImageButton>();
+        }
+
+        /// <summary>
+        /// 子コントロールの <see cref="Common.Forms.RadioImageButton"/> がチェックされたときに action を呼ぶようにします。
+        /// </summary>
+        internal static void SetRadioImageButtonsCheckedEvent(this Control container, Action<Common.Forms.RadioImageButton> action)
+        {
+            foreach (var button in container.GetRadioImageButtons())
+            {
+                var target = button;
+                target.CheckedChanged += delegate(object sender, EventArgs e)
+                {
+                    if (target.Checked)
+                        action(target);
+                };
+            }
+        }
+
+        /// <summary>
+        /// 画像を同じ大きさのメタファイルに描いて返します。
+        /// </summary>
+        internal static Metafile ToMetafile(this Image image)
+        {
+            using (var bmp = new Bitmap(1, 1))
+            using (var refGraphics = Graphics.FromImage(bmp))
+            {
+                IntPtr hdc = refGraphics.GetHdc();
+                try
+                {
+                    var metafile = new Metafile(hdc, new Rectangle(Point.Empty, image.Size), MetafileFrameUnit.Pixel, EmfType.EmfPlusDual);
+                    using (var g = Graphics.FromImage(metafile))
+                    {
+                        g.DrawImage(image, new Rectangle(Point.Empty, image.Size));
+                    }
+                    return metafile;
+                }
+                finally
+                {
+                    refGraphics.ReleaseHdc(hdc);
+                }
+            }
         }
 
         /// <summary>

@@ -40,14 +40,22 @@ namespace TelbeRo.Common
         /// </summary>
         internal static Rectangle GetMaxRect(Rectangle bounds, Size content, bool stretch)
         {
+            return Rectangle.Round(GetMaxRect((RectangleF)bounds, (SizeF)content, stretch));
+        }
+
+        /// <summary>
+        /// 縦横比を保ったまま bounds に収まる最大の矩形を、中央に置いて返します。
+        /// stretch が false のときは content より大きくしません。
+        /// </summary>
+        internal static RectangleF GetMaxRect(RectangleF bounds, SizeF content, bool stretch)
+        {
             if (content.Width <= 0 || content.Height <= 0)
-                return new Rectangle(bounds.Location, Size.Empty);
-            double scale = Math.Min((double)bounds.Width / content.Width, (double)bounds.Height / content.Height);
+                return new RectangleF(bounds.Location, SizeF.Empty);
+            float scale = Math.Min(bounds.Width / content.Width, bounds.Height / content.Height);
             if (!stretch && scale > 1)
                 scale = 1;
-            int width = (int)Math.Round(content.Width * scale);
-            int height = (int)Math.Round(content.Height * scale);
-            return new Rectangle(bounds.Left + (bounds.Width - width) / 2, bounds.Top + (bounds.Height - height) / 2, width, height);
+            SizeF size = new SizeF(content.Width * scale, content.Height * scale);
+            return new RectangleF(bounds.Left + (bounds.Width - size.Width) / 2, bounds.Top + (bounds.Height - size.Height) / 2, size.Width, size.Height);
         }
 
         /// <summary>

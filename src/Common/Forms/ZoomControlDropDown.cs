@@ -11,6 +11,7 @@ namespace TelbeRo.Common.Forms
         {
             ZoomControl zoomControl = new ZoomControl(source);
             ToolStripControlHost host = new ToolStripControlHost(zoomControl);
+            host.AutoSize = false;
             host.Margin = Padding.Empty;
             host.Padding = Padding.Empty;
 

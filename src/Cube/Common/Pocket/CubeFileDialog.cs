@@ -513,7 +513,7 @@ namespace TelbeRo.Cube.Common.Pocket
 					{
 						targetPath = "";
 					}
-					if (!File.Exists(targetPath))
+					if (!System.IO.File.Exists(targetPath))
 					{
 						string msg = string.Format("{0}\nファイルが見つかりません。", targetPath);
 
@@ -531,7 +531,7 @@ namespace TelbeRo.Cube.Common.Pocket
 						return;
 					}
 					// 既に存在するのでアラート
-					if (!UncheckOverwrite && File.Exists(targetPath))
+					if (!UncheckOverwrite && System.IO.File.Exists(targetPath))
 					{
 						string msg = string.Format(Extension.Kana("{0}はすでに存在します。\n上書きしますか？", "{0}と同じファイル名のファイルがあります。\n上書きしますか？"), selectedFile);
 
@@ -890,7 +890,7 @@ namespace TelbeRo.Cube.Common.Pocket
 					{
 						string newFileName = name + number.ToString("d2") + ext2;
 						string newFile = Path.Combine(InitialDirectory, newFileName);
-						if (!File.Exists(newFile))
+						if (!System.IO.File.Exists(newFile))
 						{
 							initFileName = newFileName;
 							break;
@@ -1598,7 +1598,7 @@ namespace TelbeRo.Cube.Common.Pocket
 
 			// 上書きされそうな、フォルダとファイルを区別
 			bool isDirectory = Directory.Exists(renamedPath);
-			bool isFile      = File.Exists(renamedPath);
+			bool isFile      = System.IO.File.Exists(renamedPath);
 
 			// 同じファイル、もしくはフォルダが存在する
 			if (isDirectory || isFile)

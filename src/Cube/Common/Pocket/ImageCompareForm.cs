@@ -1,4 +1,3 @@
-using TelbeRo.Cube.Common.WindowsApi;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

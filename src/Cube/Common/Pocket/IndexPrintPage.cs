@@ -2,12 +2,7 @@ using System.Windows.Forms;
 using TelbeRo.Common.Forms;
 using System.ComponentModel;
 using System.Drawing;
-using TelbeRo.DrawingTools;
-using TelbeRo.Common.Design;
 using TelbeRo.Common.File;
-using TelbeRo.Common.Misc;
-using TelbeRo.Cube.Common.Graph;
-using TelbeRo.Common.Misc.High_Low_Contrast;
 
 namespace TelbeRo.Cube.Common.Pocket
 {

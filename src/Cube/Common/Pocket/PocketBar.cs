@@ -13,7 +13,6 @@ using TelbeRo.Common.Shell;
 using TelbeRo.Cube.Common;
 using TelbeRo.Cube.Common.File;
 using TelbeRo.Cube.PaintLib.QGX.WinForms;
-using TelbeRo.Cube.Service.Forms;
 
 namespace TelbeRo.Cube.Common.Pocket
 {
@@ -907,7 +906,7 @@ namespace TelbeRo.Cube.Common.Pocket
                     // The wait cursor stays up until the started process reaches input idle,
                     // because WaitForInputIdle blocks here. Any failure to start it lands in the
                     // catch below.
-                    using (Process process = Process.Start(new ProcessStartInfo("PhotoProc.exe", "/takein") { UseShellExecute = false }))
+                    using (Process process = Process.Start(new ProcessStartInfo(Path.Combine(Application.StartupPath, "PhotoProc.exe"), "/takein") { UseShellExecute = false }))
                     {
                         process.WaitForInputIdle();
                     }
