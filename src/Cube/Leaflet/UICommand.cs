@@ -1,7 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using TelbeRo.Cube.Common.Drawing.TextArt2D;
-using TelbeRo.Cube.Leaflet.Comm;
 using TelbeRo.Cube.Leaflet.Projects;
 using TelbeRo.Cube.PaintLib.QGX.Serialize;
 using TelbeRo.Cube.PaintLib.QGX.Utility;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using TelbeRo.Cube.Leaflet.Events;
 using TelbeRo.Cube.Leaflet.Draws;
 using TelbeRo.Cube.Leaflet.Properties;
 
@@ -25,6 +24,7 @@ namespace TelbeRo.Cube.Leaflet.Draws
         Edit = 0,
         Print,
         Image,
+        Drawing,
     }
 
     /// <summary>

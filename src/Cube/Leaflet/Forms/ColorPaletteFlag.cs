@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Imaging;
 using TelbeRo.Cube.Leaflet.Properties;
-using TelbeRo.Cube.Leaflet.Resources;
 
 namespace TelbeRo.Cube.Leaflet.Forms
 {

@@ -4,23 +4,14 @@ using System.Windows.Forms;
 
 using TelbeRo.Common;
 using TelbeRo.Common.Forms;
-using TelbeRo.Common.Compat;
 using TelbeRo.Cube.Leaflet;
-using TelbeRo.Cube.Leaflet.DB;
-using TelbeRo.Cube.Leaflet.Painting;
 using TelbeRo.Cube.PaintLib;
 using TelbeRo.Cube.PaintLib.QGX.Dimension;
 using TelbeRo.Cube.PaintLib.QGX.Image;
 using QDimension = TelbeRo.Cube.PaintLib.QGX.Dimension.QSize;
-using QPoint = TelbeRo.Cube.PaintLib.QGX.Dimension.QPoint;
 using TelbeRo.Cube.PaintLib.QGX.Utility;
-using TelbeRo.Cube.PaintLib.QGX.Painting;
-using TelbeRo.Cube.PaintLib.QGX.Collections.Generic;
-using TelbeRo.Cube.PaintLib.QGX.M2DPlugin;
 
-using TelbeRo.Cube.PaintLib.QGX.Painting.Strategies;
 
-using AH_DrvSetNET4050;
 
 namespace TelbeRo.Cube.Leaflet.Forms
 {
@@ -65,7 +56,11 @@ namespace TelbeRo.Cube.Leaflet.Forms
 			Save,
 			Undo,
 			PocketDrop,
-			TextBox
+			TextBox,
+			NewLeaflet,
+			WarnRegistOriginal,
+			FontSizeFailed,
+			FontSizeSuccess
 		}
 		#endregion
 	}

@@ -5,26 +5,19 @@ using TelbeRo.Common;
 using TelbeRo.Common.Forms;
 using TelbeRo.Common.Forms.Balloons;
 using TelbeRo.Common.File;
-using TelbeRo.Common.Printing;
 using TelbeRo.Common.Settings;
 using TelbeRo.Common.Forms.UICommands;
 using TelbeRo.Cube.Common;
-using TelbeRo.Cube.Common.ImageService;
 using TelbeRo.Cube.Common.Pocket;
-using TelbeRo.Cube.Leaflet.Printing;
 using TelbeRo.Cube.Leaflet.Agents;
-using TelbeRo.Cube.Leaflet.Printing.Drawing;
 using TelbeRo.Cube.Leaflet.Commands;
 using TelbeRo.Cube.Leaflet.Draws;
 using TelbeRo.Cube.Leaflet.Projects;
-using TelbeRo.Cube.Leaflet.Stationaries;
-using TelbeRo.Cube.Menu;
-using TelbeRo.Cube.Menu.Forms;
 using System.IO;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
-using TelbeRo.Cube.Leaflet.Forms.Dialog;
+using DrawMode = System.Windows.Forms.DrawMode;
 
 namespace TelbeRo.Cube.Leaflet.Forms
 {
@@ -67,14 +60,6 @@ namespace TelbeRo.Cube.Leaflet.Forms
         #endregion
 
         #region BalloonManager
-        internal enum BalloonID
-        {
-            NewLeaflet,
-            WarnRegistOriginal,
-            FontSizeFailed,
-            FontSizeSuccess
-        }
-
         private BalloonManager<BalloonID> balloonManager = new BalloonManager<BalloonID>();
         internal BalloonManager<BalloonID> BalloonManager
         {
@@ -89,7 +74,6 @@ namespace TelbeRo.Cube.Leaflet.Forms
         private Draws.DrawObject.DrawObjectKind? editToolStripObjectKind = Draws.DrawObject.DrawObjectKind.Begin;
 
         #region Designer controls
-        private System.ComponentModel.IContainer components;
         private MenuStripEx menuStrip;
         private ToolStripMenuItem fileToolStripMenuItem;
         private ToolStripMenuItem editToolStripMenuItem;

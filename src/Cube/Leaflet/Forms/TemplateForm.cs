@@ -12,6 +12,7 @@ using TelbeRo.Cube.Leaflet.Draws;
 using TelbeRo.Cube.Leaflet.Projects;
 using TelbeRo.Cube.Leaflet.Properties;
 using PL = TelbeRo.Cube.Leaflet.Projects.Project;
+using DrawMode = TelbeRo.Cube.Leaflet.Draws.DrawMode;
 
 namespace TelbeRo.Cube.Leaflet.Forms
 {
@@ -88,7 +89,7 @@ namespace TelbeRo.Cube.Leaflet.Forms
 
             // ビットマップの作成
             var size = previewPictureBox.ClientSize;
-            Bitmap bmp = new Bitmap(size.Width, previewPictureBox.ClientSize.Height, PixelFormat.Format24bppRgb);
+            Bitmap bmp = new Bitmap(size.Width, previewPictureBox.ClientSize.Height, PixelFormat.Format32bppRgb);
             using (var g = Graphics.FromImage(bmp))
             {
                 g.Clear(SystemColors.AppWorkspace);

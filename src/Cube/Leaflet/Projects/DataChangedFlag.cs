@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using TelbeRo.Cube.PaintLib.QGX.Serialize;
 using TelbeRo.Cube.PaintLib.QGX.Utility;
-using TelbeRo.Cube.Leaflet.Comm;
 
 namespace TelbeRo.Cube.Leaflet.Projects
 {

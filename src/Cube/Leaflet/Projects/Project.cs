@@ -109,7 +109,7 @@ namespace TelbeRo.Cube.Leaflet.Projects {
 			DefaultVerticalWriting = 102
 		}
 
-		public void OnWriteChunk(Common.File.ChunkStream stream) {
+		public void OnWriteChunk(ChunkStream stream) {
 			// Each page is written as its own chunk, in list order. Reading appends them in the
 			// same order.
 			pages.ForEach(page => { stream.WriteSerializableChunk((ushort)ChunkID.Page, page); });
@@ -117,7 +117,7 @@ namespace TelbeRo.Cube.Leaflet.Projects {
 			stream.WriteBoolChunk((ushort)ChunkID.DefaultVerticalWriting, DefaultVerticalWriting);
 		}
 
-		public void OnReadChunk(Common.File.BinaryStream stream, ushort id, int length, object param) {
+		public void OnReadChunk(BinaryStream stream, ushort id, int length, object param) {
 			switch((ChunkID)id) {
 				case ChunkID.Page:
 					{

@@ -1,9 +1,7 @@
 using System.Drawing;
 using System.Drawing.Printing;
 using TelbeRo.Common.Text;
-using TelbeRo.Cube.Leaflet.Comm;
 using TelbeRo.Cube.Leaflet.Draws;
-using TelbeRo.Cube.Leaflet.Resources;
 using TelbeRo.Cube.Leaflet;
 
 namespace TelbeRo.Cube.Leaflet.Projects
@@ -67,6 +65,7 @@ namespace TelbeRo.Cube.Leaflet.Projects
     {
         None = -1,
         Image = 0,
+        Type = Image,
         Text = 1,
     }
     #endregion

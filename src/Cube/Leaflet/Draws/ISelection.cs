@@ -1,0 +1,9 @@
+namespace TelbeRo.Cube.Leaflet.Draws
+{
+    /// <summary>
+    /// プロジェクトの選択状態
+    /// </summary>
+    internal interface ISelection
+    {
+    }
+}

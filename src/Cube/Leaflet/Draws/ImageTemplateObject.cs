@@ -1,0 +1,91 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using TelbeRo.Common.File;
+
+namespace TelbeRo.Cube.Leaflet.Draws
+{
+    /// <summary>
+    /// テンプレートの画像枠。落とされたオブジェクトを結び付けて表示する。
+    /// </summary>
+    internal class ImageTemplateObject : RectangularObject
+    {
+        private RectangularObject bindedObject;
+
+        internal override DrawObjectKind Kind
+        {
+            get { return DrawObjectKind.ImageTemplate; }
+        }
+
+        /// <summary>結び付けられたオブジェクト。枠を破棄すると一緒に破棄される。</summary>
+        internal RectangularObject BindedObject
+        {
+            get { return this.bindedObject; }
+            set { this.bindedObject = value; }
+        }
+
+        /// <summary>
+        /// 結び付けられたオブジェクトを描画する。空の枠は画面の上でだけ点線で示す。
+        /// </summary>
+        internal override void Draw(DrawArgs args)
+        {
+            if (this.bindedObject != null)
+            {
+                this.bindedObject.Draw(args);
+            }
+            else if (args.Mode == DrawMode.Edit || args.Mode == DrawMode.Drawing)
+            {
+                using (Pen pen = new Pen(Color.Gray, 0) { DashStyle = DashStyle.Dash })
+                {
+                    RectangleF rc = this.Rectangle;
+                    args.G.DrawRectangle(pen, rc.X, rc.Y, rc.Width, rc.Height);
+                }
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                TelbeRo.Common.Utility.ReleaseObj(ref this.bindedObject);
+            base.Dispose(disposing);
+        }
+
+        #region IChunkSerializable メンバ
+
+        protected new enum ChunkID : ushort
+        {
+            BindedObjectKind = 2001,
+            BindedObject = 2002,
+            End = 3001,
+        }
+
+        public override void OnWriteChunk(ChunkStream stream)
+        {
+            base.OnWriteChunk(stream);
+            // 結び付けられたオブジェクトは、種類を先に書いてから中身を入れ子で書く。
+            if (this.bindedObject != null)
+            {
+                stream.WriteUshortChunk((ushort)ChunkID.BindedObjectKind, (ushort)this.bindedObject.Kind);
+                stream.WriteSerializableChunk((ushort)ChunkID.BindedObject, this.bindedObject);
+            }
+        }
+
+        public override void OnReadChunk(BinaryStream stream, ushort id, int length, object param)
+        {
+            switch ((ChunkID)id)
+            {
+                case ChunkID.BindedObjectKind:
+                    this.bindedObject = CreateFromKind((DrawObjectKind)stream.ReadUshort()) as RectangularObject;
+                    break;
+                case ChunkID.BindedObject:
+                    if (this.bindedObject != null)
+                        ChunkSerializer.ReadChunkStart(stream, length, this.bindedObject, null);
+                    break;
+                default:
+                    base.OnReadChunk(stream, id, length, param);
+                    break;
+            }
+        }
+
+        #endregion
+    }
+}
