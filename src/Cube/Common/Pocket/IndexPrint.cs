@@ -108,7 +108,7 @@ namespace TelbeRo.Cube.Common.Pocket
 			SizeF imageSize = ImageSize;
 			g.InterpolationMode = InterpolationMode.HighQualityBicubic;
 			using (Font font = new Font("ＭＳ Ｐゴシック", CaptionHeight * 0.6f, GraphicsUnit.World))
-			using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap) { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter })
+			using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap | StringFormatFlags.NoClip) { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter })
 			{
 				for (int i = 0; i < count.Width * count.Height; i++)
 				{
