@@ -1,5 +1,8 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
+using TelbeRo.Common.File;
+using TelbeRo.Common.Forms;
 using TelbeRo.Common.Settings;
 using TelbeRo.Cube.Leaflet.Forms;
 using TelbeRo.Cube.Leaflet.Projects;
@@ -28,8 +31,17 @@ namespace TelbeRo.Cube.Leaflet
                         IsAgent = true;
                         AgentScriptPath = args[++i];
                     }
+                    else if (string.Equals(Path.GetExtension(args[i]), Project.FileExt, StringComparison.OrdinalIgnoreCase))
+                    {
+                        FilePath = args[i];
+                    }
                 }
             }
+
+            /// <summary>
+            /// 起動時に開くリーフレットファイルのパス。なければ null です。
+            /// </summary>
+            internal string FilePath { get; private set; }
 
             /// <summary>
             /// エージェント（スクリプトによる自動操作）として動くか
@@ -58,19 +70,55 @@ namespace TelbeRo.Cube.Leaflet
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            Project project;
-            using (var templateForm = new TemplateForm())
+            // A leaflet named on the command line opens; otherwise a backup left by a crashed run may be restored;
+            // otherwise the new leaflet's paper and template are asked for.
+            string path = CommandLineArgs.FilePath;
+            Project project = path == null ? null : MainForm.LoadProject(path);
+            Project restored = project == null ? RestoreBackup() : null;
+            if (project == null)
             {
-                if (templateForm.ShowDialog() != DialogResult.OK)
+                path = "";
+                project = restored;
+            }
+            if (project == null)
+            {
+                using (var templateForm = new TemplateForm())
                 {
-                    return;
+                    if (templateForm.ShowDialog() != DialogResult.OK)
+                    {
+                        return;
+                    }
+                    // The dialog's preview project is taken over, so its Dispose does not release it.
+                    project = templateForm.Project;
+                    templateForm.Project = null;
                 }
-                // The dialog's preview project is taken over, so its Dispose does not release it.
-                project = templateForm.Project;
-                templateForm.Project = null;
             }
 
-            Application.Run(new MainForm(project, "", new RecentFiles()));
+            Application.Run(new MainForm(project, path, new RecentFiles()) { RestoredBackup = restored != null });
+        }
+
+        /// <summary>
+        /// 前に正しく終了しなかったときのバックアップが残っていれば、復元するか尋ねます。
+        /// 復元したプロジェクトか、null を返します。尋ねたバックアップは消します。
+        /// </summary>
+        internal static Project RestoreBackup()
+        {
+            string[] files;
+            using (var backupManager = new ProjectFileBackupManager(MainForm.BackupPrefix))
+            {
+                files = backupManager.GetRestoreFiles();
+            }
+            if (files.Length == 0)
+            {
+                return null;
+            }
+            Project project = null;
+            if (MsgBox.Question("前回、リーフレットが正しく終了しませんでした。\n保存していなかったリーフレットを復元しますか?") == DialogResult.Yes)
+            {
+                project = MainForm.LoadProject(files[0]);
+            }
+            Array.ForEach(files, System.IO.File.Delete);
+            return project;
         }
     }
 }

@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using TelbeRo.Common.Collections;
 
 namespace TelbeRo.Cube.Leaflet.Commands
 {
@@ -8,8 +8,8 @@ namespace TelbeRo.Cube.Leaflet.Commands
     /// </summary>
     internal class CommandManager : IDisposable
     {
-        private List<LeafletCommand> undoCommands = new List<LeafletCommand>();
-        private List<LeafletCommand> redoCommands = new List<LeafletCommand>();
+        private DisposableLinkedList<LeafletCommand> undoCommands = new DisposableLinkedList<LeafletCommand>();
+        private DisposableLinkedList<LeafletCommand> redoCommands = new DisposableLinkedList<LeafletCommand>();
 
         /// <param name="modified">プロジェクトが初めから変更済みか</param>
         internal CommandManager(bool modified)
@@ -17,18 +17,55 @@ namespace TelbeRo.Cube.Leaflet.Commands
             this.Modified = modified;
         }
 
-        /// <summary>プロジェクトが変更されているか</summary>
-        internal bool Modified { get; private set; }
+        /// <summary>プロジェクトが保存されてから変更されているか。保存したら false にする。</summary>
+        internal bool Modified { get; set; }
+
+        internal bool CanUndo
+        {
+            get { return this.undoCommands.Count > 0; }
+        }
+
+        internal bool CanRedo
+        {
+            get { return this.redoCommands.Count > 0; }
+        }
+
+        /// <summary>
+        /// コマンドを実行して履歴に積む。やり直しの履歴は捨てる。
+        /// </summary>
+        internal void Execute(LeafletCommand command)
+        {
+            command.Execute();
+            this.undoCommands.AddLast(command);
+            this.redoCommands.DisposeAllElements();
+            this.Modified = true;
+        }
+
+        internal void Undo()
+        {
+            LeafletCommand command = this.undoCommands.Last.Value;
+            this.undoCommands.RemoveLast();
+            command.Undo();
+            this.redoCommands.AddLast(command);
+            this.Modified = true;
+        }
+
+        internal void Redo()
+        {
+            LeafletCommand command = this.redoCommands.Last.Value;
+            this.redoCommands.RemoveLast();
+            command.Redo();
+            this.undoCommands.AddLast(command);
+            this.Modified = true;
+        }
 
         /// <summary>
         /// 履歴のコマンドをすべて破棄する。
         /// </summary>
         public void Dispose()
         {
-            undoCommands.ForEach(command => command.Dispose());
-            undoCommands.Clear();
-            redoCommands.ForEach(command => command.Dispose());
-            redoCommands.Clear();
+            this.undoCommands.Dispose();
+            this.redoCommands.Dispose();
         }
     }
 }

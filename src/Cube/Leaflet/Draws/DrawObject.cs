@@ -18,6 +18,14 @@ namespace TelbeRo.Cube.Leaflet.Draws
         {
             Begin = 0,
             ImageTemplate = 1,
+            Line = 2,
+            Rectangle = 3,
+            RoundedRectangle = 4,
+            Arrow = 5,
+            Triangle = 6,
+            Ellipse = 7,
+            EllipseBalloon = 8,
+            CloudBalloon = 9,
         }
 
         /// <summary>
@@ -28,6 +36,14 @@ namespace TelbeRo.Cube.Leaflet.Draws
             switch (kind)
             {
                 case DrawObjectKind.ImageTemplate: return new ImageTemplateObject();
+                case DrawObjectKind.Line: return new LineObject();
+                case DrawObjectKind.Rectangle:
+                case DrawObjectKind.RoundedRectangle:
+                case DrawObjectKind.Arrow:
+                case DrawObjectKind.Triangle:
+                case DrawObjectKind.Ellipse:
+                case DrawObjectKind.EllipseBalloon:
+                case DrawObjectKind.CloudBalloon: return new ShapeObject(kind);
             }
             return null;
         }
@@ -64,6 +80,104 @@ namespace TelbeRo.Cube.Leaflet.Draws
         internal virtual Anchor AnchorHitTest(PointF pt, Matrix deviceToProjectMatrix)
         {
             return null;
+        }
+
+        /// <summary>
+        /// オブジェクトを平行移動する。単位はプロジェクト座標 (0.1mm) です。
+        /// </summary>
+        internal abstract void Offset(float dx, float dy);
+
+        /// <summary>
+        /// 配置の基準になる領域を rect にする。挿入したときの位置と大きさに使う。
+        /// </summary>
+        internal abstract void SetLocationBounds(RectangleF rect);
+
+        /// <summary>
+        /// ハンドルをプロジェクト座標の点 pt まで動かして、大きさ、向き、形を変える。
+        /// </summary>
+        internal virtual void MoveAnchor(Anchor anchor, PointF pt)
+        {
+        }
+
+        /// <summary>
+        /// 選択枠とハンドルを描く。g はデバイス座標 (pixel) のままです。
+        /// </summary>
+        internal virtual void DrawSelection(Graphics g, Matrix projectToDeviceMatrix)
+        {
+            PointF[] pts = RectangleCorners(this.GetLocationBounds());
+            projectToDeviceMatrix.TransformPoints(pts);
+            using (Pen pen = new Pen(Color.FromArgb(0, 120, 215)) { DashStyle = DashStyle.Dash })
+            {
+                g.DrawPolygon(pen, pts);
+            }
+        }
+
+        /// <summary>矩形の四隅 (左上から時計回り)</summary>
+        protected static PointF[] RectangleCorners(RectangleF rc)
+        {
+            return new PointF[] { new PointF(rc.Left, rc.Top), new PointF(rc.Right, rc.Top), new PointF(rc.Right, rc.Bottom), new PointF(rc.Left, rc.Bottom) };
+        }
+
+        /// <summary>ハンドルに当たるとみなす距離 (pixel)</summary>
+        protected const float AnchorHitDistance = 5;
+
+        /// <summary>
+        /// デバイス座標の点 pt に当たるハンドルの番号を返す。devicePts はハンドルのデバイス座標。当たらなければ -1。
+        /// </summary>
+        protected static int FindAnchor(PointF pt, PointF[] devicePts)
+        {
+            for (int i = 0; i < devicePts.Length; i++)
+            {
+                if (Math.Abs(devicePts[i].X - pt.X) <= AnchorHitDistance && Math.Abs(devicePts[i].Y - pt.Y) <= AnchorHitDistance)
+                    return i;
+            }
+            return -1;
+        }
+
+        /// <summary>
+        /// プロジェクト座標の点をデバイス座標にする。deviceToProjectMatrix の逆変換を使う。
+        /// </summary>
+        protected static PointF[] ToDevice(Matrix deviceToProjectMatrix, params PointF[] pts)
+        {
+            using (Matrix m = deviceToProjectMatrix.Clone())
+            {
+                m.Invert();
+                m.TransformPoints(pts);
+            }
+            return pts;
+        }
+
+        /// <summary>
+        /// デバイス座標の点をプロジェクト座標にする。
+        /// </summary>
+        protected static PointF ToProject(Matrix deviceToProjectMatrix, PointF pt)
+        {
+            PointF[] pts = { pt };
+            deviceToProjectMatrix.TransformPoints(pts);
+            return pts[0];
+        }
+
+        /// <summary>
+        /// デバイスの長さ (pixel) をプロジェクト座標の長さにする。
+        /// </summary>
+        protected static float ToProjectLength(Matrix deviceToProjectMatrix, float length)
+        {
+            PointF[] v = { new PointF(length, 0) };
+            deviceToProjectMatrix.TransformVectors(v);
+            return (float)Math.Sqrt(v[0].X * v[0].X + v[0].Y * v[0].Y);
+        }
+
+        /// <summary>
+        /// ハンドルを白い小さな四角で描く。pt はデバイス座標。
+        /// </summary>
+        protected static void DrawAnchor(Graphics g, PointF pt)
+        {
+            RectangleF rc = new RectangleF(pt.X - 3.5f, pt.Y - 3.5f, 7, 7);
+            g.FillRectangle(Brushes.White, rc);
+            using (Pen pen = new Pen(Color.FromArgb(64, 64, 64)))
+            {
+                g.DrawRectangle(pen, rc.X, rc.Y, rc.Width, rc.Height);
+            }
         }
 
         /// <summary>リソースの破棄</summary>

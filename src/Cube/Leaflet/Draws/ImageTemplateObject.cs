@@ -69,6 +69,13 @@ namespace TelbeRo.Cube.Leaflet.Draws
             }
         }
 
+        public override void OnReadReady()
+        {
+            // Read back over an existing frame (undo), a frame stored empty stays empty.
+            TelbeRo.Common.Utility.ReleaseObj(ref this.bindedObject);
+            base.OnReadReady();
+        }
+
         public override void OnReadChunk(BinaryStream stream, ushort id, int length, object param)
         {
             switch ((ChunkID)id)

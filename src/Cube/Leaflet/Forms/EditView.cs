@@ -1,9 +1,11 @@
 using System;
+using System.Linq;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using TelbeRo.Common;
 using TelbeRo.Common.Drawing;
+using TelbeRo.Cube.Leaflet.Commands.DrawObjectCommand;
 using TelbeRo.Cube.Leaflet.Draws;
 using TelbeRo.Cube.Leaflet.Projects;
 using DrawMode = TelbeRo.Cube.Leaflet.Draws.DrawMode;
@@ -35,6 +37,29 @@ namespace TelbeRo.Cube.Leaflet.Forms
 
         private RectangularDropShadow pageShadow = new RectangularDropShadow(8, 0.8f);
 
+        /// <summary>マウスのドラッグでしていること</summary>
+        private enum DragMode
+        {
+            None,
+            Move,
+            Anchor,
+            Select,
+        }
+
+        private DragMode dragMode;
+        /// <summary>ドラッグを始めた点 (プロジェクト座標)</summary>
+        private PointF dragStart;
+        /// <summary>これまでに動かした量 (プロジェクト座標)</summary>
+        private SizeF dragOffset;
+        private Anchor dragAnchor;
+        private int dragIndex;
+        private bool dragged;
+        /// <summary>ドラッグの前の中身を覚えたコマンド。ドラッグが終わったら実行して履歴に積む。</summary>
+        private ChangeCommand dragCommand;
+        /// <summary>範囲選択の矩形 (クライアント座標)</summary>
+        private Rectangle rubberBand;
+        private Point rubberBandStart;
+
         internal EditView()
         {
             this.DoubleBuffered = true;
@@ -51,6 +76,47 @@ namespace TelbeRo.Cube.Leaflet.Forms
         private Page Page
         {
             get { return this.MainForm.Project.CurPage; }
+        }
+
+        /// <summary>
+        /// 描画オブジェクトの選択です。プロジェクトの選択がほかのものなら、空の選択を返します。
+        /// </summary>
+        internal DrawObjectSelection Selection
+        {
+            get { return this.MainForm.Project.Selection as DrawObjectSelection ?? new DrawObjectSelection(); }
+            set
+            {
+                this.MainForm.Project.Selection = value;
+                this.MainForm.Project.InvokeDataChanged(new DataChangedEventArgs(DataChangedFlag.Selection));
+            }
+        }
+
+        /// <summary>
+        /// ページ座標から、ページを rect に表示するときのデバイス座標への変換行列を作ります。
+        /// </summary>
+        private Matrix CreateProjectToDeviceMatrix(Rectangle rect)
+        {
+            var projectToDevice = new Matrix();
+            projectToDevice.Translate(rect.X, rect.Y);
+            projectToDevice.Scale(rect.Width / this.Page.Size.Width, rect.Height / this.Page.Size.Height);
+            return projectToDevice;
+        }
+
+        private Matrix CreateDeviceToProjectMatrix()
+        {
+            Matrix deviceToProject = this.CreateProjectToDeviceMatrix(this.PageRectangle);
+            deviceToProject.Invert();
+            return deviceToProject;
+        }
+
+        private PointF ToProject(Point pt)
+        {
+            PointF[] pts = { pt };
+            using (Matrix deviceToProject = this.CreateDeviceToProjectMatrix())
+            {
+                deviceToProject.TransformPoints(pts);
+            }
+            return pts[0];
         }
 
         /// <summary>
@@ -150,10 +216,8 @@ namespace TelbeRo.Cube.Leaflet.Forms
                 g.FillRectangle(back, rect);
             }
 
-            using (var projectToDevice = new Matrix())
+            using (Matrix projectToDevice = this.CreateProjectToDeviceMatrix(rect))
             {
-                projectToDevice.Translate(rect.X, rect.Y);
-                projectToDevice.Scale(rect.Width / page.Size.Width, rect.Height / page.Size.Height);
                 using (Matrix deviceToProject = projectToDevice.Clone())
                 {
                     deviceToProject.Invert();
@@ -198,10 +262,190 @@ namespace TelbeRo.Cube.Leaflet.Forms
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
+            // libgdiplus loses what a rotated object draws inside the paint clip, so the whole view is drawn.
+            e.Graphics.ResetClip();
             Rectangle rect = this.PageRectangle;
             this.pageShadow.Render(e.Graphics, rect);
             this.DrawPage(e.Graphics, rect);
+
+            using (Matrix projectToDevice = this.CreateProjectToDeviceMatrix(rect))
+            {
+                foreach (int i in this.Selection.Where(i => i < this.Page.DrawObjects.Count))
+                {
+                    this.Page.DrawObjects[i].DrawSelection(e.Graphics, projectToDevice);
+                }
+            }
+            if (this.dragMode == DragMode.Select)
+            {
+                ControlPaint.DrawFocusRectangle(e.Graphics, this.rubberBand);
+            }
         }
+
+        #region マウスとキーの操作
+
+        /// <summary>
+        /// クリックで選択 (Shift で追加と解除)、何もないところからのドラッグで範囲選択、
+        /// 選択したもののドラッグで移動、ハンドルのドラッグで大きさと向きを変えます。
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            this.Focus();
+            if (e.Button != MouseButtons.Left)
+            {
+                return;
+            }
+            DrawObjectSelection selection = this.Selection;
+            bool shift = (Control.ModifierKeys & Keys.Shift) != 0;
+            int index;
+            Anchor anchor;
+            this.dragStart = this.ToProject(e.Location);
+            this.dragOffset = SizeF.Empty;
+            this.dragged = false;
+            using (Matrix deviceToProject = this.CreateDeviceToProjectMatrix())
+            {
+                if (!this.Page.HitTest(e.Location, selection, true, deviceToProject, out index, out anchor))
+                {
+                    if (!shift && selection.Count > 0)
+                    {
+                        this.Selection = new DrawObjectSelection();
+                    }
+                    this.dragMode = DragMode.Select;
+                    this.rubberBandStart = e.Location;
+                    this.rubberBand = new Rectangle(e.Location, Size.Empty);
+                    return;
+                }
+            }
+            if (anchor != null)
+            {
+                // A locked object keeps its size and direction too.
+                if (!this.Page.DrawObjects[index].Lock)
+                {
+                    this.dragMode = DragMode.Anchor;
+                    this.dragAnchor = anchor;
+                    this.dragIndex = index;
+                    this.dragCommand = new ChangeCommand(this.MainForm.Project, this, null);
+                }
+                return;
+            }
+            if (shift)
+            {
+                var added = new DrawObjectSelection();
+                added.AddRange(selection);
+                if (!added.Remove(index))
+                {
+                    added.Add(index);
+                }
+                this.Selection = added;
+                return;
+            }
+            if (!selection.Contains(index))
+            {
+                this.Selection = new DrawObjectSelection { index };
+            }
+            this.dragMode = DragMode.Move;
+            this.dragCommand = new ChangeCommand(this.MainForm.Project, this, null);
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            PointF pt = this.ToProject(e.Location);
+            switch (this.dragMode)
+            {
+                case DragMode.Move:
+                    var offset = new SizeF(pt.X - this.dragStart.X, pt.Y - this.dragStart.Y);
+                    foreach (int i in this.Selection.Where(i => !this.Page.DrawObjects[i].Lock))
+                    {
+                        this.Page.DrawObjects[i].Offset(offset.Width - this.dragOffset.Width, offset.Height - this.dragOffset.Height);
+                        this.dragged = true;
+                    }
+                    this.dragOffset = offset;
+                    this.Invalidate();
+                    break;
+                case DragMode.Anchor:
+                    this.Page.DrawObjects[this.dragIndex].MoveAnchor(this.dragAnchor, pt);
+                    this.dragged = true;
+                    this.Invalidate();
+                    break;
+                case DragMode.Select:
+                    this.rubberBand = Rectangle.FromLTRB(Math.Min(this.rubberBandStart.X, e.X), Math.Min(this.rubberBandStart.Y, e.Y),
+                                                         Math.Max(this.rubberBandStart.X, e.X), Math.Max(this.rubberBandStart.Y, e.Y));
+                    this.Invalidate();
+                    break;
+                default:
+                    int index;
+                    Anchor anchor;
+                    using (Matrix deviceToProject = this.CreateDeviceToProjectMatrix())
+                    {
+                        bool hit = this.Page.HitTest(e.Location, this.Selection, true, deviceToProject, out index, out anchor);
+                        this.Cursor = anchor != null ? Cursors.Cross : hit ? Cursors.SizeAll : Cursors.Default;
+                    }
+                    break;
+            }
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            DragMode mode = this.dragMode;
+            this.dragMode = DragMode.None;
+            if (mode == DragMode.Move || mode == DragMode.Anchor)
+            {
+                // The objects were changed while dragging; the command takes that result as its own.
+                if (this.dragged)
+                {
+                    this.MainForm.CommandManager.Execute(this.dragCommand);
+                }
+                else
+                {
+                    this.dragCommand.Dispose();
+                }
+                this.dragCommand = null;
+            }
+            else if (mode == DragMode.Select)
+            {
+                // The objects lying wholly inside the band join the selection.
+                var band = RectangleF.FromLTRB(this.dragStart.X, this.dragStart.Y, this.ToProject(e.Location).X, this.ToProject(e.Location).Y);
+                band = RectangleF.FromLTRB(Math.Min(band.Left, band.Right), Math.Min(band.Top, band.Bottom), Math.Max(band.Left, band.Right), Math.Max(band.Top, band.Bottom));
+                var selection = new DrawObjectSelection();
+                selection.AddRange(this.Selection);
+                selection.AddRange(Enumerable.Range(0, this.Page.DrawObjects.Count).Where(i => !selection.Contains(i) && band.Contains(this.Page.DrawObjects[i].GetBounds())));
+                this.Selection = selection;
+            }
+            this.Invalidate();
+        }
+
+        protected override bool IsInputKey(Keys keyData)
+        {
+            switch (keyData & Keys.KeyCode)
+            {
+                case Keys.Left:
+                case Keys.Right:
+                case Keys.Up:
+                case Keys.Down:
+                    return true;
+            }
+            return base.IsInputKey(keyData);
+        }
+
+        /// <summary>
+        /// 矢印キーで、選択したものを 1mm (Ctrl では 0.1mm) ずつ動かします。
+        /// </summary>
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            float step = e.Control ? 1 : 10;
+            float dx = e.KeyCode == Keys.Left ? -step : e.KeyCode == Keys.Right ? step : 0;
+            float dy = e.KeyCode == Keys.Up ? -step : e.KeyCode == Keys.Down ? step : 0;
+            if ((dx != 0 || dy != 0) && this.dragMode == DragMode.None && this.Selection.Any(i => !this.Page.DrawObjects[i].Lock))
+            {
+                this.MainForm.CommandManager.Execute(new ChangeCommand(this.MainForm.Project, this, obj => { if (!obj.Lock) obj.Offset(dx, dy); }));
+                e.Handled = true;
+            }
+        }
+
+        #endregion
 
         protected override void OnSizeChanged(EventArgs e)
         {

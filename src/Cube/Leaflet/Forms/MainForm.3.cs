@@ -1,10 +1,15 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using TelbeRo.Common;
+using TelbeRo.Common.File;
 using TelbeRo.Common.Forms;
 using TelbeRo.Common.Forms.UICommands;
+using TelbeRo.Cube.Common.Pocket;
+using TelbeRo.Cube.Leaflet.Commands.DrawObjectCommand;
 using TelbeRo.Cube.Leaflet.Draws;
 using TelbeRo.Cube.Leaflet.Projects;
 
@@ -12,6 +17,15 @@ namespace TelbeRo.Cube.Leaflet.Forms
 {
     partial class MainForm
     {
+        /// <summary>バックアップファイルの名前の始まりです。</summary>
+        internal const string BackupPrefix = "Leaflet";
+
+        /// <summary>開いているリーフレットを定期的にバックアップします。正しく終了すると消えます。</summary>
+        private ProjectFileBackupManager backupManager = new ProjectFileBackupManager(BackupPrefix);
+
+        /// <summary>次に設定するプロジェクトが、バックアップから復元したもの (保存されていない変更) か</summary>
+        internal bool RestoredBackup { private get; set; }
+
         #region 初期化
 
         /// <summary>
@@ -46,6 +60,17 @@ namespace TelbeRo.Cube.Leaflet.Forms
         private void InitializeUICommands()
         {
             this.uiCommandManager.AddCommandInfo(UICommand.New, null, this.OnNew, false);
+            this.uiCommandManager.AddCommandInfo(UICommand.Open, null, this.OnOpen, false);
+            this.uiCommandManager.AddCommandInfo(UICommand.Save, null, this.OnSave, false);
+            this.uiCommandManager.AddCommandInfo(UICommand.SaveAs, null, this.OnSave, false);
+            this.uiCommandManager.AddCommandInfo(UICommand.Recent1, UICommand.Recent4, this.OnUpdateRecent, this.OnRecent, false);
+            this.uiCommandManager.AddCommandInfo(UICommand.InsertLine, UICommand.InsertCloudBalloon, null, this.OnInsertShape, false);
+            this.uiCommandManager.AddCommandInfo(UICommand.Undo, this.OnUpdateUndo, this.OnUndo, false);
+            this.uiCommandManager.AddCommandInfo(UICommand.Redo, this.OnUpdateUndo, this.OnUndo, false);
+            this.uiCommandManager.AddCommandInfo(UICommand.Delete, this.OnUpdateSelected, this.OnDelete, false);
+            this.uiCommandManager.AddCommandInfo(UICommand.SelectAll, this.OnUpdateSelectAll, this.OnSelectAll, false);
+            this.uiCommandManager.AddCommandInfo(UICommand.Edit, this.OnUpdateEdit, this.OnEdit, false);
+            this.editView.DoubleClick += delegate(object sender, EventArgs e) { this.OnEdit(UICommand.Edit, sender, e, false); };
             this.uiCommandManager.AddCommandInfo(UICommand.Exit, null, this.OnExit, false);
             this.uiCommandManager.AddCommandInfo(UICommand.Help, null, this.OnHelp, false);
             this.uiCommandManager.AddCommandInfo(UICommand.About, null, this.OnAbout, false);
@@ -82,9 +107,20 @@ namespace TelbeRo.Cube.Leaflet.Forms
             }
         }
 
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            if (!e.Cancel && !this.ConfirmSave())
+            {
+                e.Cancel = true;
+            }
+        }
+
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             Application.Idle -= new EventHandler(Application_Idle);
+            // A window closed normally leaves no backup behind.
+            Utility.ReleaseObj(ref this.backupManager);
             // The zoom drop-down is assigned to the menu item and the navi button in OnLoad, so neither owns it.
             this.zoomToolStripMenuItem.DropDown.Dispose();
             base.OnFormClosed(e);
@@ -119,12 +155,16 @@ namespace TelbeRo.Cube.Leaflet.Forms
                 this.UpdateEditToolStripContents();
             }
             this.editView.Invalidate();
+            this.UpdateCaption();
             this.UpdateToolStripItems(true);
         }
 
+        /// <summary>
+        /// 題名に、リーフレットの名前と、保存していない変更があるか (*) を出します。
+        /// </summary>
         private void UpdateCaption()
         {
-            this.Text = this.ProjectTitle + " - " + AboutForm.ApplicationName;
+            this.Text = this.ProjectTitle + (this.commandManager.Modified ? " *" : "") + " - " + AboutForm.ApplicationName;
         }
 
         /// <summary>
@@ -186,6 +226,17 @@ namespace TelbeRo.Cube.Leaflet.Forms
             if (kind != this.editToolStripObjectKind)
             {
                 this.editToolStripObjectKind = kind;
+                // The line has a pen only; the closed shapes have a pen and a brush.
+                bool line = kind == DrawObject.DrawObjectKind.Line;
+                bool shape = kind >= DrawObject.DrawObjectKind.Rectangle && kind <= DrawObject.DrawObjectKind.CloudBalloon;
+                this.penToolStripDropDownButton.Visible = line || shape;
+                this.brushToolStripDropDownButton.Visible = shape;
+                foreach (ToolStripItem item in new ToolStripItem[] { this.textColorToolStripDropDownButton, this.textBoldToolStripButton, this.textRubyToolStripButton,
+                    this.textStyleToolStripDropDownButton, this.textAlignmentToolStripDropDownButton, this.textAdjustToolStripDropDownButton,
+                    this.textDirectionToolStripDropDownButton, this.textLModeToolStripDropDownButton, this.fontFaceToolStripControlHost, this.fontSizeToolStripControlHost })
+                {
+                    item.Visible = false;
+                }
                 // Each command's update handler shows or hides its item for this kind.
                 this.uiCommandManager.UpdateToolStripItems(this.editToolStrip);
             }
@@ -197,6 +248,10 @@ namespace TelbeRo.Cube.Leaflet.Forms
 
         private void OnNew(UICommand cmd, object sender, EventArgs e, bool preview)
         {
+            if (!this.ConfirmSave())
+            {
+                return;
+            }
             using (var form = new TemplateForm())
             {
                 if (form.ShowDialog(this) != DialogResult.OK)
@@ -208,6 +263,234 @@ namespace TelbeRo.Cube.Leaflet.Forms
                 // Taken over from the dialog, so its Dispose leaves the project alone.
                 form.Project = null;
             }
+        }
+
+        private void OnOpen(UICommand cmd, object sender, EventArgs e, bool preview)
+        {
+            if (!this.ConfirmSave())
+            {
+                return;
+            }
+            using (var dlg = CubeFileDialog.CreateOpenFileDialog(Project.FileFilter))
+            {
+                if (dlg.ShowDialog(this) == DialogResult.OK)
+                {
+                    this.OpenFile(dlg.FileName);
+                }
+            }
+        }
+
+        /// <summary>
+        /// リーフレットファイルを開いて、編集するプロジェクトにします。開けなければ、そう伝えて今のプロジェクトのままにします。
+        /// </summary>
+        internal bool OpenFile(string path)
+        {
+            Project opened = LoadProject(path);
+            if (opened == null)
+            {
+                return false;
+            }
+            this.projectPathName = path;
+            this.Project = opened;
+            this.recentFiles.Add(path);
+            return true;
+        }
+
+        /// <summary>
+        /// リーフレットファイルを読みます。リーフレットでないファイルや読めないファイルは、そう伝えて null を返します。
+        /// </summary>
+        internal static Project LoadProject(string path)
+        {
+            var opened = new Project();
+            try
+            {
+                ChunkSerializer.Unserialize(path, Project.FilePrefix, opened);
+                if (opened.Pages.Count == 0)
+                {
+                    throw new ChunkSerializerException("この形式には対応していません。".Kana("この形式は使えません。"));
+                }
+                return opened;
+            }
+            catch (Exception ex)
+            {
+                opened.Dispose();
+                MsgBox.Warning(string.Format("{0}\n{1}", path, ex.Message));
+                return null;
+            }
+        }
+
+        private void OnSave(UICommand cmd, object sender, EventArgs e, bool preview)
+        {
+            this.Save(cmd == UICommand.SaveAs);
+        }
+
+        /// <summary>
+        /// 保存します。名前がまだないときや saveAs のときは、保存先を尋ねます。保存できたら true を返します。
+        /// </summary>
+        private bool Save(bool saveAs)
+        {
+            string path = this.projectPathName;
+            if (saveAs || path.Length == 0)
+            {
+                using (var dlg = CubeFileDialog.CreateSaveFileDialog(path, "リーフレット", Project.FileFilter))
+                {
+                    if (dlg.ShowDialog(this) != DialogResult.OK)
+                    {
+                        return false;
+                    }
+                    path = dlg.FileName;
+                }
+            }
+            return this.SaveFile(path);
+        }
+
+        internal bool SaveFile(string path)
+        {
+            try
+            {
+                ChunkSerializer.Serialize(path, Project.FilePrefix, this.project);
+            }
+            catch (Exception ex)
+            {
+                MsgBox.Warning(string.Format("{0}\n{1}", path, ex.Message));
+                return false;
+            }
+            this.projectPathName = path;
+            this.commandManager.Modified = false;
+            this.recentFiles.Add(path);
+            this.UpdateCaption();
+            return true;
+        }
+
+        /// <summary>
+        /// 保存していない変更があれば、失う前に保存するか尋ねます。続けてよければ true を返します。
+        /// </summary>
+        private bool ConfirmSave()
+        {
+            if (!this.commandManager.Modified)
+            {
+                return true;
+            }
+            switch (MsgBox.Question(string.Format("「{0}」は変更されています。保存しますか?", this.ProjectTitle), true))
+            {
+                case DialogResult.Yes:
+                    return this.Save(false);
+                case DialogResult.No:
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+        private void OnUpdateRecent(UICommand cmd, IUIUpdater updater)
+        {
+            int index = cmd - UICommand.Recent1;
+            IList<string> files = this.recentFiles.Files;
+            updater.Visible = index < files.Count;
+            if (index < files.Count)
+            {
+                updater.Text = string.Format("&{0} {1}", index + 1, Path.GetFileName(files[index]));
+            }
+        }
+
+        /// <summary>
+        /// 最近使ったファイルを開きます。なくなったファイルは、そう伝えて一覧から除きます。
+        /// </summary>
+        private void OnRecent(UICommand cmd, object sender, EventArgs e, bool preview)
+        {
+            string path = this.recentFiles.Files[cmd - UICommand.Recent1];
+            if (!System.IO.File.Exists(path))
+            {
+                MsgBox.Warning(string.Format("{0}\nファイルが見つかりません。", path));
+                this.recentFiles.Remove(path);
+            }
+            else if (this.ConfirmSave())
+            {
+                this.OpenFile(path);
+            }
+        }
+
+        /// <summary>
+        /// 保存していない変更があれば、バックアップファイルに書きます。なければバックアップを消します。
+        /// </summary>
+        private void OnBackupTimer(object sender, EventArgs e)
+        {
+            if (this.commandManager.Modified)
+            {
+                ChunkSerializer.Serialize(this.backupManager.Path, Project.FilePrefix, this.project);
+            }
+            else
+            {
+                System.IO.File.Delete(this.backupManager.Path);
+            }
+        }
+
+        /// <summary>
+        /// 線や図形を、ページの中央に置きます。
+        /// </summary>
+        private void OnInsertShape(UICommand cmd, object sender, EventArgs e, bool preview)
+        {
+            var kind = (DrawObject.DrawObjectKind)Enum.Parse(typeof(DrawObject.DrawObjectKind), cmd.ToString().Substring("Insert".Length));
+            DrawObject obj = DrawObject.CreateFromKind(kind);
+            SizeF page = this.project.CurPage.Size;
+            float width = Math.Min(page.Width, page.Height) / 3;
+            float height = kind == DrawObject.DrawObjectKind.Line ? 0 : width * 3 / 4;
+            obj.SetLocationBounds(new RectangleF((page.Width - width) / 2, (page.Height - height) / 2, width, height));
+            this.commandManager.Execute(new InsertCommand(this.project, this.editView, obj));
+        }
+
+        private void OnUpdateUndo(UICommand cmd, IUIUpdater updater)
+        {
+            updater.Enabled = cmd == UICommand.Undo ? this.commandManager.CanUndo : this.commandManager.CanRedo;
+        }
+
+        private void OnUndo(UICommand cmd, object sender, EventArgs e, bool preview)
+        {
+            if (cmd == UICommand.Undo && this.commandManager.CanUndo)
+            {
+                this.commandManager.Undo();
+            }
+            else if (cmd == UICommand.Redo && this.commandManager.CanRedo)
+            {
+                this.commandManager.Redo();
+            }
+        }
+
+        private void OnUpdateSelected(UICommand cmd, IUIUpdater updater)
+        {
+            updater.Enabled = this.editView.Selection.Count > 0;
+        }
+
+        private void OnDelete(UICommand cmd, object sender, EventArgs e, bool preview)
+        {
+            if (this.editView.Selection.Count > 0)
+            {
+                this.commandManager.Execute(new DeleteCommand(this.project, this.editView));
+            }
+        }
+
+        private void OnUpdateSelectAll(UICommand cmd, IUIUpdater updater)
+        {
+            updater.Enabled = this.project.CurPage.DrawObjects.Count > 0;
+        }
+
+        private void OnSelectAll(UICommand cmd, object sender, EventArgs e, bool preview)
+        {
+            var selection = new DrawObjectSelection();
+            selection.AddRange(Enumerable.Range(0, this.project.CurPage.DrawObjects.Count));
+            this.editView.Selection = selection;
+        }
+
+        private void OnUpdateEdit(UICommand cmd, IUIUpdater updater)
+        {
+            updater.Enabled = this.editView.Selection.Count == 1;
+        }
+
+        /// <summary>
+        /// 選択したオブジェクトの編集画面を開きます。線と図形には編集画面がなく、選択するだけです。
+        /// </summary>
+        private void OnEdit(UICommand cmd, object sender, EventArgs e, bool preview)
+        {
         }
 
         private void OnExit(UICommand cmd, object sender, EventArgs e, bool preview)

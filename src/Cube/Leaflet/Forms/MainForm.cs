@@ -375,7 +375,8 @@ namespace TelbeRo.Cube.Leaflet.Forms
                 project.DataChanged += new Project.DataChangedEventHandler(this.OnDataChanged);
                 // Each project gets a fresh command manager, so undo and redo history never
                 // carries over from one project to the next.
-                commandManager = new CommandManager(false);
+                commandManager = new CommandManager(this.RestoredBackup);
+                this.RestoredBackup = false;
 
                 editView.UpdateUnprintablePath();
                 editView.UpdateClient();
@@ -487,6 +488,7 @@ namespace TelbeRo.Cube.Leaflet.Forms
 
             InitializeToolStrips();
             InitializeUICommands();
+            this.backupManager.StartTimer(this.OnBackupTimer);
 
             // Project files and .txt files are offered in the pocket bar only outside template
             // navi mode. Audio and video extensions are removed in every mode.
