@@ -86,6 +86,34 @@ namespace TelbeRo
         }
 
         /// <summary>
+        /// 子コントロールのラジオボタンのうち、Tag が tag と等しいものをチェックします。
+        /// </summary>
+        internal static void CheckRadioButtonByTag(this Control container, object tag)
+        {
+            foreach (RadioButton radio in container.Controls.OfType<RadioButton>())
+            {
+                if (Equals(radio.Tag, tag))
+                    radio.Checked = true;
+            }
+        }
+
+        /// <summary>
+        /// 子コントロールのラジオボタンがチェックされたときに action を呼ぶようにします。
+        /// </summary>
+        internal static void SetRadioButtonsCheckedEvent(this Control container, Action<RadioButton> action)
+        {
+            foreach (RadioButton radio in container.Controls.OfType<RadioButton>())
+            {
+                var target = radio;
+                target.CheckedChanged += delegate(object sender, EventArgs e)
+                {
+                    if (target.Checked)
+                        action(target);
+                };
+            }
+        }
+
+        /// <summary>
         /// 子コントロールのうちチェックされた <see cref="Common.Forms.RadioImageButton"/> の Tag を返します。なければ null です。
         /// </summary>
         internal static object GetCheckedRadioImageButtonTag(this Control container)
@@ -150,5 +178,112 @@ namespace TelbeRo
         {
             return Rectangle.Round(rect);
         }
+
+        /// <summary>
+        /// 大きさをベクトルとして変換します (平行移動はしません)。
+        /// </summary>
+        internal static SizeF TransformVector(this System.Drawing.Drawing2D.Matrix matrix, SizeF size)
+        {
+            PointF[] v = { new PointF(size.Width, size.Height) };
+            matrix.TransformVectors(v);
+            return new SizeF(v[0]);
+        }
+
+        /// <summary>
+        /// 横向きの長さ x を変換した X 成分を返します。
+        /// </summary>
+        internal static float TransformVectorX(this System.Drawing.Drawing2D.Matrix matrix, float x)
+        {
+            return matrix.TransformVector(new SizeF(x, 0)).Width;
+        }
+
+        /// <summary>
+        /// 縦向きの長さ y を変換した Y 成分を返します。
+        /// </summary>
+        internal static float TransformVectorY(this System.Drawing.Drawing2D.Matrix matrix, float y)
+        {
+            return matrix.TransformVector(new SizeF(0, y)).Height;
+        }
+
+        /// <summary>
+        /// 矩形の四隅を変換して、それを囲む矩形を返します。
+        /// </summary>
+        internal static RectangleF TransformRect(this System.Drawing.Drawing2D.Matrix matrix, RectangleF rect)
+        {
+            PointF[] pts = { rect.Location, new PointF(rect.Right, rect.Top), new PointF(rect.Right, rect.Bottom), new PointF(rect.Left, rect.Bottom) };
+            matrix.TransformPoints(pts);
+            return RectangleF.FromLTRB(pts.Min(p => p.X), pts.Min(p => p.Y), pts.Max(p => p.X), pts.Max(p => p.Y));
+        }
+
+        /// <summary>
+        /// 矩形の中心の X 座標を返します。
+        /// </summary>
+        internal static float GetCenterX(this RectangleF rect)
+        {
+            return rect.Left + rect.Width / 2;
+        }
+
+        /// <summary>
+        /// 矩形の中心の Y 座標を返します。
+        /// </summary>
+        internal static float GetCenterY(this RectangleF rect)
+        {
+            return rect.Top + rect.Height / 2;
+        }
+
+        /// <summary>
+        /// center から見た pt の向きを、右を 0 度として反時計回り (画面の上向きが 90 度) の度で返します。
+        /// </summary>
+        internal static float GetAngle(this PointF center, PointF pt)
+        {
+            return (float)(Math.Atan2(center.Y - pt.Y, pt.X - center.X) * 180 / Math.PI);
+        }
+
+        /// <summary>
+        /// 大きさを scale 倍して返します。
+        /// </summary>
+        internal static SizeF Scale(this Size size, float scale)
+        {
+            return new SizeF(size.Width * scale, size.Height * scale);
+        }
+
+        /// <summary>
+        /// 縦横比を保ったまま container に収まる最大の大きさを返します。shrinkOnly のときは size より大きくしません。
+        /// </summary>
+        internal static SizeF GetMaxSize(this Size container, SizeF size, bool shrinkOnly)
+        {
+            return Common.Utility.GetMaxRect(new RectangleF(PointF.Empty, container), size, !shrinkOnly).Size;
+        }
+
+        /// <summary>
+        /// container の中央に置いた大きさ size の矩形を返します。
+        /// </summary>
+        internal static RectangleF GetCenter(this Size container, SizeF size)
+        {
+            return new RectangleF((container.Width - size.Width) / 2, (container.Height - size.Height) / 2, size.Width, size.Height);
+        }
+
+        /// <summary>
+        /// 子孫のテキストボックスが、フォーカスを受けたときに全文を選択するようにします。
+        /// </summary>
+        internal static void SetAllTextBoxesSelectAllOnGotFocus(this Control container)
+        {
+            foreach (Control control in container.Controls)
+            {
+                var textBox = control as TextBoxBase;
+                if (textBox != null)
+                    textBox.GotFocus += delegate(object sender, EventArgs e) { textBox.SelectAll(); };
+                control.SetAllTextBoxesSelectAllOnGotFocus();
+            }
+        }
+
+        /// <summary>
+        /// 子コントロールのラジオボタンを並び順に返します。
+        /// </summary>
+        internal static IEnumerable<RadioButton> GetRadioButtons(this Control container)
+        {
+            return container.Controls.OfType<RadioButton>();
+        }
+
     }
 }

@@ -78,5 +78,15 @@ namespace TelbeRo.Common
         {
             return Math.Max(min, Math.Min(max, value));
         }
+
+        /// <summary>
+        /// rect を other も含む矩形に広げます。空の矩形は含めるものがないとみなします。
+        /// </summary>
+        internal static void Union(ref RectangleF rect, RectangleF other)
+        {
+            if (other.IsEmpty)
+                return;
+            rect = rect.IsEmpty ? other : RectangleF.Union(rect, other);
+        }
     }
 }

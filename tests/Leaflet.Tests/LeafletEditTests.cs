@@ -33,10 +33,12 @@ namespace Leaflet.Tests
             form.Dispose();
         }
 
+        static System.Collections.Generic.IEnumerable<ToolStripItem> Items(ToolStripItemCollection items) =>
+            items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem d && d.HasDropDownItems ? Items(d.DropDownItems) : new ToolStripItem[0]));
+
+        /// <summary>Clicks the first item of the menus and tool strips that runs cmd.</summary>
         static void Run(Form form, UICommand cmd) =>
-            form.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>())
-                .SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem m && m.HasDropDownItems ? m.DropDownItems.Cast<ToolStripItem>() : new ToolStripItem[0]))
-                .Concat(((ToolStripDropDownButton)form.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripDropDownButton>()).First(b => b.Name == "shapeToolStripDropDownButton")).DropDownItems.Cast<ToolStripItem>())
+            form.Controls.OfType<ToolStrip>().SelectMany(s => Items(s.Items))
                 .First(i => (i.Tag as UICommandInfo<UICommand>)?.UICommand == cmd).PerformClick();
 
         /// <summary>The device point of a page point, as the view shows the page.</summary>
@@ -198,6 +200,67 @@ namespace Leaflet.Tests
                 Drag(view, Device(view, ellipseCenter), Device(view, ellipseCenter));
                 typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { new KeyEventArgs(Keys.Down) });
                 Near(ellipseCenter.Y + 10, ellipse.Rectangle.Y + ellipse.Rectangle.Height / 2, view);
+                Close(form);
+            }
+        }
+
+        static byte[] Chunks(DrawObject obj)
+        {
+            var stream = new MemoryStream();
+            ChunkSerializer.Serialize(stream, "", obj);
+            return stream.ToArray();
+        }
+
+        [Fact]
+        public void EachPenSettingAppliesToTheSelectedShapesAndUndoes()
+        {
+            using (var form = Open())
+            {
+                Run(form, UICommand.InsertLine);
+                Run(form, UICommand.InsertRectangle);
+                var line = (LineObject)form.Project.CurPage.DrawObjects[0];
+                var rect = (ShapeObject)form.Project.CurPage.DrawObjects[1];
+                Run(form, UICommand.SelectAll);
+                foreach (var (cmd, check) in new (UICommand, Func<PenInfo, bool>)[] {
+                    (UICommand.PenDashDash2, p => p.Dash == PenDash.Dash2), (UICommand.PenWidth15, p => p.Width == 15),
+                    (UICommand.PenStartAnchorCircle, p => p.StartAnchor == PenAnchor.Circle), (UICommand.PenEndAnchorInsetArrow, p => p.EndAnchor == PenAnchor.InsetArrow) })
+                {
+                    byte[] lineBefore = Chunks(line), rectBefore = Chunks(rect);
+                    Run(form, cmd);
+                    Assert.True(check(line.Pen));
+                    // Line ends belong to lines; the rectangle takes the dash and the width.
+                    Assert.Equal(cmd < UICommand.PenStartAnchorDropDown, check(rect.Pen));
+                    Run(form, UICommand.Undo);
+                    Assert.Equal(lineBefore, Chunks(line));
+                    Assert.Equal(rectBefore, Chunks(rect));
+                }
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void CopyAndPasteGiveAnEqualShapeBesideTheFirstAlsoFromTheClipboardText()
+        {
+            using (var form = Open())
+            {
+                Page page = form.Project.CurPage;
+                Run(form, UICommand.InsertEllipseBalloon);
+                var first = (ShapeObject)page.DrawObjects[0];
+                Run(form, UICommand.Copy);
+                Run(form, UICommand.Paste);
+                var copy = Assert.IsType<ShapeObject>(page.DrawObjects[1]);
+                Assert.Equal(new[] { 1 }, form.EditView.Selection);
+                Assert.True(copy.Rectangle.X > first.Rectangle.X && copy.Rectangle.Y > first.Rectangle.Y);
+                copy.Offset(first.Rectangle.X - copy.Rectangle.X, first.Rectangle.Y - copy.Rectangle.Y);
+                Assert.Equal(Chunks(first), Chunks(copy));
+
+                string text = Clipboard.GetText();
+                Run(form, UICommand.Cut);
+                Assert.Single(page.DrawObjects);
+                // Another running copy of the program finds only the text form under Mono.
+                Clipboard.SetText(text);
+                Run(form, UICommand.Paste);
+                Assert.Equal(DrawObject.DrawObjectKind.EllipseBalloon, page.DrawObjects[1].Kind);
                 Close(form);
             }
         }

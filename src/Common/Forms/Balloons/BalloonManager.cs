@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
 namespace TelbeRo.Common.Forms.Balloons
 {
     /// <summary>
@@ -7,5 +11,20 @@ namespace TelbeRo.Common.Forms.Balloons
     internal class BalloonManager<T>
         where T : struct
     {
+        private Dictionary<T, ToolTip> balloons = new Dictionary<T, ToolTip>();
+
+        /// <summary>
+        /// 吹き出しを control の location (control のクライアント座標) に数秒出します。同じ種類のものは出し直します。
+        /// </summary>
+        internal void Show(T id, Control control, Point location, string text)
+        {
+            ToolTip balloon;
+            if (!this.balloons.TryGetValue(id, out balloon))
+            {
+                balloon = new ToolTip { IsBalloon = true };
+                this.balloons.Add(id, balloon);
+            }
+            balloon.Show(text, control, location, 4000);
+        }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using TelbeRo.Common.File;
+using TelbeRo.Cube.Leaflet.Draws.Effects;
 
 namespace TelbeRo.Cube.Leaflet.Draws
 {
@@ -26,6 +27,8 @@ namespace TelbeRo.Cube.Leaflet.Draws
             Ellipse = 7,
             EllipseBalloon = 8,
             CloudBalloon = 9,
+            Text = 11,
+            Group = 10,
         }
 
         /// <summary>
@@ -44,6 +47,8 @@ namespace TelbeRo.Cube.Leaflet.Draws
                 case DrawObjectKind.Ellipse:
                 case DrawObjectKind.EllipseBalloon:
                 case DrawObjectKind.CloudBalloon: return new ShapeObject(kind);
+                case DrawObjectKind.Group: return new GroupObject();
+                case DrawObjectKind.Text: return new Texts.TextObject();
             }
             return null;
         }
@@ -53,6 +58,20 @@ namespace TelbeRo.Cube.Leaflet.Draws
 
         /// <summary>ロックされているか</summary>
         internal bool Lock { get; set; }
+
+        private Effect effect;
+
+        /// <summary>エフェクト。ないときは null。替えると前のエフェクトは破棄する。</summary>
+        internal Effect Effect
+        {
+            get { return this.effect; }
+            set
+            {
+                if (this.effect != value)
+                    TelbeRo.Common.Utility.ReleaseObj(ref this.effect);
+                this.effect = value;
+            }
+        }
 
         /// <summary>
         /// オブジェクトを描画する。
@@ -181,7 +200,11 @@ namespace TelbeRo.Cube.Leaflet.Draws
         }
 
         /// <summary>リソースの破棄</summary>
-        protected virtual void Dispose(bool disposing) { }
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+                this.Effect = null;
+        }
 
         public void Dispose()
         {
@@ -197,12 +220,20 @@ namespace TelbeRo.Cube.Leaflet.Draws
         protected enum ChunkID : ushort
         {
             Lock = 1,
+            EffectKind = 2,
+            Effect = 3,
             End = 1001,
         }
 
         public virtual void OnWriteChunk(ChunkStream stream)
         {
             stream.WriteBoolChunk((ushort)ChunkID.Lock, this.Lock);
+            // エフェクトは、種類を先に書いてから中身を入れ子で書く。
+            if (this.effect != null)
+            {
+                stream.WriteIntChunk((ushort)ChunkID.EffectKind, (int)this.effect.Kind);
+                stream.WriteSerializableChunk((ushort)ChunkID.Effect, this.effect);
+            }
         }
 
         public virtual void OnReadChunk(BinaryStream stream, ushort id, int length, object param)
@@ -212,11 +243,20 @@ namespace TelbeRo.Cube.Leaflet.Draws
                 case ChunkID.Lock:
                     this.Lock = stream.ReadBool();
                     break;
+                case ChunkID.EffectKind:
+                    this.Effect = Effect.CreateFromKind((Effect.EffectKind)stream.ReadInt());
+                    break;
+                case ChunkID.Effect:
+                    if (this.effect != null)
+                        ChunkSerializer.ReadChunkStart(stream, length, this.effect, null);
+                    break;
             }
         }
 
         public virtual void OnReadReady()
         {
+            // Read back over an existing object (undo), an object stored without an effect has none.
+            this.Effect = null;
         }
 
         public virtual void OnReadSuccess()

@@ -2,22 +2,55 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using TelbeRo.Common.File;
+using TelbeRo.Cube.Leaflet.Draws.Texts;
+using TelbeRo.Cube.Leaflet.Properties;
 
 namespace TelbeRo.Cube.Leaflet.Draws
 {
     /// <summary>
     /// 閉じた図形 (矩形、角丸矩形、矢印、三角形、楕円、楕円の吹き出し、雲の吹き出し)
     /// </summary>
-    internal class ShapeObject : RectangularObject
+    internal class ShapeObject : RectangularObject, IContainTextObject
     {
         private readonly DrawObjectKind kind;
+
+        /// <summary>吹き出しの中の文字。吹き出しでない図形は持たない。</summary>
+        private TextObject textObject;
+
+        /// <summary>塗りに使えるタイルの画像。BrushTile はこの番号です。</summary>
+        internal static readonly Bitmap[] Tiles = { Resources.BrushTile0, Resources.BrushTile1, Resources.BrushTile2, Resources.BrushTile3 };
 
         internal ShapeObject(DrawObjectKind kind)
         {
             this.kind = kind;
             this.Pen = new PenInfo();
             this.BrushColor = Color.White;
+            this.BrushTile = -1;
             this.TailPoint = new PointF(0.2f, 1.4f);
+            if (this.IsBalloon)
+                this.textObject = new TextObject();
+        }
+
+        /// <summary>
+        /// 吹き出しの中の文字。枠は吹き出しの楕円に収まる矩形で、吹き出しと一緒に回る。吹き出しでない図形は null を返す。
+        /// </summary>
+        public TextObject GetTextObject()
+        {
+            if (this.textObject != null)
+            {
+                RectangleF rc = this.Rectangle;
+                rc.Inflate(-rc.Width * 0.15f, -rc.Height * 0.15f);
+                this.textObject.Rectangle = rc;
+                this.textObject.Angle = this.Angle;
+            }
+            return this.textObject;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                TelbeRo.Common.Utility.ReleaseObj(ref this.textObject);
+            base.Dispose(disposing);
         }
 
         internal override DrawObjectKind Kind
@@ -30,6 +63,9 @@ namespace TelbeRo.Cube.Leaflet.Draws
 
         /// <summary>塗りつぶしの色。Color.Empty か透明なら塗らない。</summary>
         internal Color BrushColor { get; set; }
+
+        /// <summary>塗りつぶしのタイル (Tiles の番号)。-1 ならタイルを使わず BrushColor で塗る。</summary>
+        internal int BrushTile { get; set; }
 
         /// <summary>
         /// 吹き出しの先の位置。矩形の左上を (0, 0)、右下を (1, 1) とした割合なので、大きさを変えても同じ所にある。
@@ -137,7 +173,16 @@ namespace TelbeRo.Cube.Leaflet.Draws
             GraphicsState state = this.BeginRotation(args.G);
             using (GraphicsPath path = this.CreatePath())
             {
-                if (this.BrushColor.A != 0)
+                if (this.BrushTile >= 0)
+                {
+                    // タイルの 1 pixel を 96dpi の 1 pixel の大きさ (プロジェクト座標で 254 / 96) にする。
+                    using (TextureBrush brush = new TextureBrush(Tiles[this.BrushTile]))
+                    {
+                        brush.ScaleTransform(254f / 96, 254f / 96);
+                        args.G.FillPath(brush, path);
+                    }
+                }
+                else if (this.BrushColor.A != 0)
                 {
                     using (Brush brush = new SolidBrush(this.BrushColor))
                         args.G.FillPath(brush, path);
@@ -146,6 +191,8 @@ namespace TelbeRo.Cube.Leaflet.Draws
                     args.G.DrawPath(pen, path);
             }
             args.G.Restore(state);
+            if (this.textObject != null)
+                this.GetTextObject().Draw(args);
         }
 
         internal override RectangleF GetBounds()
@@ -206,6 +253,8 @@ namespace TelbeRo.Cube.Leaflet.Draws
             Pen = 2001,
             BrushColor = 2002,
             TailPoint = 2003,
+            BrushTile = 2004,
+            Text = 2005,
             End = 3001,
         }
 
@@ -215,6 +264,10 @@ namespace TelbeRo.Cube.Leaflet.Draws
             stream.WriteSerializableChunk((ushort)ChunkID.Pen, this.Pen);
             stream.WriteColorChunk((ushort)ChunkID.BrushColor, this.BrushColor);
             stream.WritePointFChunk((ushort)ChunkID.TailPoint, this.TailPoint);
+            stream.WriteIntChunk((ushort)ChunkID.BrushTile, this.BrushTile);
+            // Through GetTextObject, so the text's box follows the balloon's.
+            if (this.textObject != null)
+                stream.WriteSerializableChunk((ushort)ChunkID.Text, this.GetTextObject());
         }
 
         public override void OnReadChunk(BinaryStream stream, ushort id, int length, object param)
@@ -229,6 +282,13 @@ namespace TelbeRo.Cube.Leaflet.Draws
                     break;
                 case ChunkID.TailPoint:
                     this.TailPoint = stream.ReadPointF();
+                    break;
+                case ChunkID.BrushTile:
+                    this.BrushTile = stream.ReadInt();
+                    break;
+                case ChunkID.Text:
+                    if (this.textObject != null)
+                        ChunkSerializer.ReadChunkStart(stream, length, this.textObject, null);
                     break;
                 default:
                     base.OnReadChunk(stream, id, length, param);

@@ -7,6 +7,7 @@ using TelbeRo.Common;
 using TelbeRo.Common.Drawing;
 using TelbeRo.Cube.Leaflet.Commands.DrawObjectCommand;
 using TelbeRo.Cube.Leaflet.Draws;
+using TelbeRo.Cube.Leaflet.Draws.Texts;
 using TelbeRo.Cube.Leaflet.Projects;
 using DrawMode = TelbeRo.Cube.Leaflet.Draws.DrawMode;
 
@@ -59,6 +60,12 @@ namespace TelbeRo.Cube.Leaflet.Forms
         /// <summary>範囲選択の矩形 (クライアント座標)</summary>
         private Rectangle rubberBand;
         private Point rubberBandStart;
+
+        /// <summary>文字を直接編集している枠と、その編集に使うテキストボックス</summary>
+        private TextObject editingText;
+        private TextBox editBox;
+        /// <summary>編集の前の中身を覚えたコマンド。編集が終わったら実行して履歴に積む。</summary>
+        private ChangeCommand editCommand;
 
         internal EditView()
         {
@@ -281,6 +288,87 @@ namespace TelbeRo.Cube.Leaflet.Forms
             }
         }
 
+        #region 文字の編集
+
+        /// <summary>直接編集している文字の枠。編集していなければ null です。</summary>
+        internal TextObject EditingText
+        {
+            get { return this.editingText; }
+        }
+
+        /// <summary>直接編集に使っているテキストボックス。編集していなければ null です。</summary>
+        internal TextBox EditBox
+        {
+            get { return this.editBox; }
+        }
+
+        /// <summary>
+        /// 選択した 1 つのもの (文字の枠か、文字を持つもの) の文字を、その位置に重ねたテキストボックスで編集し始めます。
+        /// 入力、カーソル、選択、日本語入力はテキストボックスのものです。
+        /// </summary>
+        internal void BeginEdit(TextObject textObject, int selectionStart, int selectionLength)
+        {
+            this.EndEdit();
+            this.editCommand = new ChangeCommand(this.MainForm.Project, this, null);
+            this.editingText = textObject;
+            Rectangle page = this.PageRectangle;
+            float scale = page.Width / this.Page.Size.Width;
+            RectangleF rc = textObject.GetLocationBounds();
+            float fontSize = Math.Max(textObject.FontSize * 254 / 72 * scale, 6);
+            this.editBox = new TextBox
+            {
+                Multiline = true,
+                AcceptsReturn = true,
+                WordWrap = !textObject.Vertical,
+                Text = textObject.Text.Replace("\n", "\r\n"),
+                Font = new Font(textObject.FontFace, fontSize, GraphicsUnit.Pixel),
+                Bounds = Rectangle.Round(new RectangleF(page.X + rc.X * scale, page.Y + rc.Y * scale, Math.Max(rc.Width * scale, fontSize * 4), Math.Max(rc.Height * scale, fontSize * 2))),
+            };
+            this.editBox.Leave += delegate(object sender, EventArgs e) { this.EndEdit(); };
+            this.editBox.KeyDown += delegate(object sender, KeyEventArgs e)
+            {
+                if (e.KeyCode == Keys.Escape)
+                {
+                    this.EndEdit();
+                }
+            };
+            this.Controls.Add(this.editBox);
+            this.editBox.Focus();
+            this.editBox.Select(Math.Min(selectionStart, this.editBox.TextLength), selectionLength);
+        }
+
+        /// <summary>
+        /// 直接編集を終えます。文字が変わっていれば、編集を 1 つのコマンドとして履歴に積みます。
+        /// </summary>
+        internal void EndEdit()
+        {
+            TextBox box = this.editBox;
+            if (box == null)
+            {
+                return;
+            }
+            // Cleared first: removing the box moves the focus and raises Leave again.
+            this.editBox = null;
+            string text = box.Text.Replace("\r\n", "\n");
+            bool changed = text != this.editingText.Text;
+            this.editingText.Text = text;
+            this.Controls.Remove(box);
+            box.Dispose();
+            if (changed)
+            {
+                this.MainForm.CommandManager.Execute(this.editCommand);
+            }
+            else
+            {
+                this.editCommand.Dispose();
+            }
+            this.editCommand = null;
+            this.editingText = null;
+            this.Invalidate();
+        }
+
+        #endregion
+
         #region マウスとキーの操作
 
         /// <summary>
@@ -291,11 +379,24 @@ namespace TelbeRo.Cube.Leaflet.Forms
         {
             base.OnMouseDown(e);
             this.Focus();
+            DrawObjectSelection selection = this.Selection;
+            if (e.Button == MouseButtons.Right)
+            {
+                // The context menu works on the object under the mouse.
+                int hit;
+                Anchor none;
+                using (Matrix deviceToProject = this.CreateDeviceToProjectMatrix())
+                {
+                    if (this.Page.HitTest(e.Location, selection, false, deviceToProject, out hit, out none) && !selection.Contains(hit))
+                    {
+                        this.Selection = new DrawObjectSelection { hit };
+                    }
+                }
+            }
             if (e.Button != MouseButtons.Left)
             {
                 return;
             }
-            DrawObjectSelection selection = this.Selection;
             bool shift = (Control.ModifierKeys & Keys.Shift) != 0;
             int index;
             Anchor anchor;
@@ -364,7 +465,12 @@ namespace TelbeRo.Cube.Leaflet.Forms
                     this.Invalidate();
                     break;
                 case DragMode.Anchor:
-                    this.Page.DrawObjects[this.dragIndex].MoveAnchor(this.dragAnchor, pt);
+                    DrawObject changed = this.Page.DrawObjects[this.dragIndex];
+                    changed.MoveAnchor(this.dragAnchor, pt);
+                    if (changed.Effect != null)
+                    {
+                        changed.Effect.Update = true;
+                    }
                     this.dragged = true;
                     this.Invalidate();
                     break;

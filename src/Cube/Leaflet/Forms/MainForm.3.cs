@@ -11,6 +11,7 @@ using TelbeRo.Common.Forms.UICommands;
 using TelbeRo.Cube.Common.Pocket;
 using TelbeRo.Cube.Leaflet.Commands.DrawObjectCommand;
 using TelbeRo.Cube.Leaflet.Draws;
+using TelbeRo.Cube.Leaflet.Draws.Texts;
 using TelbeRo.Cube.Leaflet.Projects;
 
 namespace TelbeRo.Cube.Leaflet.Forms
@@ -71,6 +72,23 @@ namespace TelbeRo.Cube.Leaflet.Forms
             this.uiCommandManager.AddCommandInfo(UICommand.SelectAll, this.OnUpdateSelectAll, this.OnSelectAll, false);
             this.uiCommandManager.AddCommandInfo(UICommand.Edit, this.OnUpdateEdit, this.OnEdit, false);
             this.editView.DoubleClick += delegate(object sender, EventArgs e) { this.OnEdit(UICommand.Edit, sender, e, false); };
+            this.uiCommandManager.AddCommandInfo(UICommand.Cut, this.OnUpdateSelected, this.OnCopy, false);
+            this.uiCommandManager.AddCommandInfo(UICommand.Copy, this.OnUpdateSelected, this.OnCopy, false);
+            this.uiCommandManager.AddCommandInfo(UICommand.Paste, this.OnUpdatePaste, this.OnPaste, false);
+            this.uiCommandManager.AddCommandInfo(UICommand.PenDashSolid, UICommand.PenDashDashDot, this.OnUpdatePen, this.OnPen, false);
+            this.uiCommandManager.AddCommandInfo(UICommand.PenWidth2, UICommand.PenWidth40, this.OnUpdatePen, this.OnPen, false);
+            this.uiCommandManager.AddCommandInfo(UICommand.PenStartAnchorDropDown, UICommand.PenStartAnchorSquare, this.OnUpdatePen, this.OnPen, false);
+            this.uiCommandManager.AddCommandInfo(UICommand.PenEndAnchorDropDown, UICommand.PenEndAnchorSquare, this.OnUpdatePen, this.OnPen, false);
+            this.editView.ContextMenuStrip = this.defaultContextMenuStrip;
+            this.InitializeTextCommands();
+            this.InitializeEffectCommands();
+            this.InitializePaletteCommands();
+            this.InitializeArrangeCommands();
+            this.InitializeTextArtCommands();
+            this.InitializeGraphCommands();
+            this.InitializeQRCodeCommands();
+            this.InitializeImageCommands();
+            this.InitializePrintCommands();
             this.uiCommandManager.AddCommandInfo(UICommand.Exit, null, this.OnExit, false);
             this.uiCommandManager.AddCommandInfo(UICommand.Help, null, this.OnHelp, false);
             this.uiCommandManager.AddCommandInfo(UICommand.About, null, this.OnAbout, false);
@@ -119,6 +137,8 @@ namespace TelbeRo.Cube.Leaflet.Forms
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             Application.Idle -= new EventHandler(Application_Idle);
+            // The delay timer is not among the components, so a pending tick would reach the closed window.
+            this.updateToolStripItemsDelayTimer.Dispose();
             // A window closed normally leaves no backup behind.
             Utility.ReleaseObj(ref this.backupManager);
             // The zoom drop-down is assigned to the menu item and the navi button in OnLoad, so neither owns it.
@@ -223,6 +243,7 @@ namespace TelbeRo.Cube.Leaflet.Forms
                 }
             }
 
+            this.UpdateFontCombos();
             if (kind != this.editToolStripObjectKind)
             {
                 this.editToolStripObjectKind = kind;
@@ -235,7 +256,8 @@ namespace TelbeRo.Cube.Leaflet.Forms
                     this.textStyleToolStripDropDownButton, this.textAlignmentToolStripDropDownButton, this.textAdjustToolStripDropDownButton,
                     this.textDirectionToolStripDropDownButton, this.textLModeToolStripDropDownButton, this.fontFaceToolStripControlHost, this.fontSizeToolStripControlHost })
                 {
-                    item.Visible = false;
+                    // Balloons hold text too.
+                    item.Visible = kind == DrawObject.DrawObjectKind.Text || kind == DrawObject.DrawObjectKind.EllipseBalloon || kind == DrawObject.DrawObjectKind.CloudBalloon;
                 }
                 // Each command's update handler shows or hides its item for this kind.
                 this.uiCommandManager.UpdateToolStripItems(this.editToolStrip);
@@ -439,6 +461,175 @@ namespace TelbeRo.Cube.Leaflet.Forms
             this.commandManager.Execute(new InsertCommand(this.project, this.editView, obj));
         }
 
+        #region 線
+
+        /// <summary>線を持つオブジェクトの線の情報。線を持たないものは null です。</summary>
+        private static PenInfo GetPen(DrawObject obj)
+        {
+            var line = obj as LineObject;
+            var shape = obj as ShapeObject;
+            return line != null ? line.Pen : shape != null ? shape.Pen : null;
+        }
+
+        /// <summary>
+        /// 線の種類、太さ、始点と終点の形のコマンドが、選択したものの線に設定するもの。
+        /// 値はコマンドの名前が持ちます (PenWidth15 は 1.5mm、PenStartAnchorCircle は始点を丸に)。
+        /// </summary>
+        private static Action<PenInfo> GetPenSetting(UICommand cmd)
+        {
+            string name = cmd.ToString();
+            if (cmd >= UICommand.PenDashSolid && cmd <= UICommand.PenDashDashDot)
+            {
+                var dash = (PenDash)(cmd - UICommand.PenDashSolid);
+                return pen => pen.Dash = dash;
+            }
+            if (cmd >= UICommand.PenWidth2 && cmd <= UICommand.PenWidth40)
+            {
+                float width = int.Parse(name.Substring("PenWidth".Length));
+                return pen => pen.Width = width;
+            }
+            if (cmd > UICommand.PenStartAnchorDropDown && cmd <= UICommand.PenStartAnchorSquare)
+            {
+                var anchor = (PenAnchor)(cmd - UICommand.PenStartAnchorNone);
+                return pen => pen.StartAnchor = anchor;
+            }
+            if (cmd > UICommand.PenEndAnchorDropDown && cmd <= UICommand.PenEndAnchorSquare)
+            {
+                var anchor = (PenAnchor)(cmd - UICommand.PenEndAnchorNone);
+                return pen => pen.EndAnchor = anchor;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// 線を持つものが選ばれているときに使えます。始点と終点の形は直線だけです。選んだものがみなその設定なら、チェックを付けます。
+        /// </summary>
+        private void OnUpdatePen(UICommand cmd, IUIUpdater updater)
+        {
+            bool anchor = cmd >= UICommand.PenStartAnchorDropDown;
+            var pens = this.editView.Selection.Select(i => this.project.CurPage.DrawObjects[i])
+                .Where(obj => anchor ? obj is LineObject : GetPen(obj) != null).Select(GetPen).ToList();
+            updater.Enabled = pens.Count > 0;
+            Action<PenInfo> setting = GetPenSetting(cmd);
+            if (setting != null)
+            {
+                // A copy given the setting is compared with the pen itself through their chunks.
+                updater.Checked = pens.Count > 0 && pens.All(pen =>
+                {
+                    var copy = new PenInfo();
+                    ChunkSerializer.Unserialize(Chunks(pen), "", copy);
+                    setting(copy);
+                    return Chunks(copy).SequenceEqual(Chunks(pen));
+                });
+            }
+        }
+
+        private static byte[] Chunks(IChunkSerializable serializable)
+        {
+            var stream = new MemoryStream();
+            ChunkSerializer.Serialize(stream, "", serializable);
+            return stream.ToArray();
+        }
+
+        private void OnPen(UICommand cmd, object sender, EventArgs e, bool preview)
+        {
+            Action<PenInfo> setting = GetPenSetting(cmd);
+            if (setting != null && this.editView.Selection.Any(i => GetPen(this.project.CurPage.DrawObjects[i]) != null))
+            {
+                this.commandManager.Execute(new ChangeCommand(this.project, this.editView, obj =>
+                {
+                    PenInfo pen = GetPen(obj);
+                    if (pen != null && (cmd < UICommand.PenStartAnchorDropDown || obj is LineObject))
+                    {
+                        setting(pen);
+                    }
+                }));
+            }
+        }
+
+        #endregion
+
+        #region クリップボード
+
+        /// <summary>クリップボードに置く描画オブジェクトの形式の名前です。</summary>
+        private const string ClipboardFormat = "TelbeRo.Cube.Leaflet.DrawObjects";
+
+        /// <summary>同じものを続けて貼り付けた回数。貼り付けるたびに少しずつずらします。</summary>
+        private int pasteCount;
+
+        /// <summary>
+        /// 選んだものをクリップボードに置きます。切り取りでは、置いてから削除します。
+        /// クリップボードには、リーフレットファイルと同じ形 (始まりの文字列とチャンク) で入れます。
+        /// </summary>
+        private void OnCopy(UICommand cmd, object sender, EventArgs e, bool preview)
+        {
+            var selected = new DrawObjects();
+            selected.AddRange(this.editView.Selection.OrderBy(i => i).Select(i => this.project.CurPage.DrawObjects[i]));
+            if (selected.Count == 0)
+            {
+                return;
+            }
+            var stream = new MemoryStream();
+            ChunkSerializer.Serialize(stream, Project.FilePrefix, selected);
+            // The list only lends the page's objects to the writer.
+            selected.Clear();
+
+            var data = new DataObject();
+            data.SetData(ClipboardFormat, new MemoryStream(stream.ToArray()));
+            // Mono carries only text between programs, so the same bytes go along as text.
+            data.SetData(DataFormats.UnicodeText, Project.FilePrefix + Convert.ToBase64String(stream.ToArray(), Project.FilePrefix.Length * 2, (int)stream.Length - Project.FilePrefix.Length * 2));
+            Clipboard.SetDataObject(data, true);
+            this.pasteCount = 0;
+
+            if (cmd == UICommand.Cut)
+            {
+                this.commandManager.Execute(new DeleteCommand(this.project, this.editView));
+            }
+        }
+
+        /// <summary>
+        /// クリップボードの描画オブジェクトのチャンク。リーフレットのものがなければ null です。
+        /// </summary>
+        private static byte[] GetClipboardChunks()
+        {
+            var stream = Clipboard.GetData(ClipboardFormat) as MemoryStream;
+            if (stream != null)
+            {
+                return stream.ToArray();
+            }
+            string text = Clipboard.GetText();
+            if (text.StartsWith(Project.FilePrefix))
+            {
+                byte[] chunks = Convert.FromBase64String(text.Substring(Project.FilePrefix.Length));
+                return System.Text.Encoding.Unicode.GetBytes(Project.FilePrefix).Concat(chunks).ToArray();
+            }
+            return null;
+        }
+
+        private void OnUpdatePaste(UICommand cmd, IUIUpdater updater)
+        {
+            updater.Enabled = Clipboard.ContainsData(ClipboardFormat) || Clipboard.GetText().StartsWith(Project.FilePrefix);
+        }
+
+        /// <summary>
+        /// クリップボードのものを、元の位置から右下にずらして貼り付け、それを選択します。
+        /// </summary>
+        private void OnPaste(UICommand cmd, object sender, EventArgs e, bool preview)
+        {
+            byte[] chunks = GetClipboardChunks();
+            if (chunks == null)
+            {
+                return;
+            }
+            var pasted = new DrawObjects();
+            ChunkSerializer.Unserialize(chunks, Project.FilePrefix, pasted);
+            float offset = 50 * ++this.pasteCount;
+            pasted.ForEach(obj => obj.Offset(offset, offset));
+            this.commandManager.Execute(new InsertCommand(this.project, this.editView, pasted.ToArray()));
+        }
+
+        #endregion
+
         private void OnUpdateUndo(UICommand cmd, IUIUpdater updater)
         {
             updater.Enabled = cmd == UICommand.Undo ? this.commandManager.CanUndo : this.commandManager.CanRedo;
@@ -487,10 +678,24 @@ namespace TelbeRo.Cube.Leaflet.Forms
         }
 
         /// <summary>
-        /// 選択したオブジェクトの編集画面を開きます。線と図形には編集画面がなく、選択するだけです。
+        /// 選択したオブジェクトの編集画面を開きます。文字はその場で編集します。線と図形には編集画面がなく、選択するだけです。
         /// </summary>
         private void OnEdit(UICommand cmd, object sender, EventArgs e, bool preview)
         {
+            if (this.editView.Selection.Count != 1)
+            {
+                return;
+            }
+            DrawObject obj = this.project.CurPage.DrawObjects[this.editView.Selection[0]];
+            if (this.EditTextArt(obj) || this.EditGraph(obj) || this.EditQRCode(obj) || this.EditImage(obj))
+            {
+                return;
+            }
+            TextObject text = GetTextObject(obj);
+            if (text != null)
+            {
+                this.editView.BeginEdit(text, text.Text.Length, 0);
+            }
         }
 
         private void OnExit(UICommand cmd, object sender, EventArgs e, bool preview)

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Printing;
-using TelbeRo.UI;
 using TelbeRo.Common.Drawing;
 using TelbeRo.Cube.Leaflet.Projects;
 using System.Drawing.Drawing2D;

@@ -11,12 +11,17 @@ namespace TelbeRo.Cube.Leaflet.Projects
 	internal class DrawObjects : List<DrawObject>, IChunkSerializable, IDisposable
 	{
 		/// <summary>
-		/// すべてのオブジェクトを順に描画する。
+		/// すべてのオブジェクトを順に描画する。エフェクトのあるオブジェクトは、エフェクトがオブジェクトごと描く。
 		/// </summary>
 		internal void Draw(DrawArgs args)
 		{
 			foreach (DrawObject obj in this)
-				obj.Draw(args);
+			{
+				if (obj.Effect != null)
+					obj.Effect.Draw(obj, args);
+				else
+					obj.Draw(args);
+			}
 		}
 
 		/// <summary>

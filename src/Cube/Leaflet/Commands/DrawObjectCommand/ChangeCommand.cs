@@ -42,6 +42,7 @@ namespace TelbeRo.Cube.Leaflet.Commands.DrawObjectCommand
             updater.AddSelectionBounds(this.drawObjects);
             for (int i = 0; i < this.drawObjects.Length; i++)
                 ChunkSerializer.Unserialize(states[i], "", this.drawObjects[i]);
+            UpdateEffects();
             updater.AddSelectionBounds(this.drawObjects);
         }
 
@@ -51,8 +52,18 @@ namespace TelbeRo.Cube.Leaflet.Commands.DrawObjectCommand
             updater.AddSelectionBounds(this.drawObjects);
             if (this.change != null)
                 Array.ForEach(this.drawObjects, this.change);
+            UpdateEffects();
             this.after = this.drawObjects.Select(Save).ToArray();
             updater.AddSelectionBounds(this.drawObjects);
+        }
+
+        /// <summary>
+        /// 変わったオブジェクトの効果 (影や映り込み) の画像を作り直させる。
+        /// </summary>
+        private void UpdateEffects()
+        {
+            foreach (DrawObject obj in this.drawObjects.Where(obj => obj.Effect != null))
+                obj.Effect.Update = true;
         }
 
         internal override void UndoForDrawObject(DrawObjectCommandUpdater updater)

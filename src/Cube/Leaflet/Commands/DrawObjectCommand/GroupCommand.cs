@@ -17,6 +17,11 @@ namespace TelbeRo.Cube.Leaflet.Commands.DrawObjectCommand
         int groupIndex;
 
         /// <summary>
+        /// 作ったグループ。やり直すときも同じものを使うので、後のコマンドが覚えているグループがページに戻る。
+        /// </summary>
+        Draws.GroupObject group;
+
+        /// <summary>
         /// コンストラクタ
         /// </summary>
         /// <param name="project"></param>
@@ -31,6 +36,9 @@ namespace TelbeRo.Cube.Leaflet.Commands.DrawObjectCommand
             var dos = DrawObjectSelection;
             if (dos != null && dos.Count >= 2)
             {
+                // The steps below need the selection in page order; Shift+click leaves it in click order.
+                dos.Sort();
+
                 //選択状態を記憶しておく
                 SaveSelection();
 
@@ -57,7 +65,7 @@ namespace TelbeRo.Cube.Leaflet.Commands.DrawObjectCommand
             var dobjs = new DrawObjects();
 
             //選択さてたものをまとめる
-            var gobj = new Draws.GroupObject();
+            var gobj = this.group ?? (this.group = new Draws.GroupObject());
             // Collected before removal, while the indices still point at these shapes.
             dobjs.AddRange(SelectedDrawObjects);
             gobj.DrawObjects = dobjs;
@@ -100,9 +108,8 @@ namespace TelbeRo.Cube.Leaflet.Commands.DrawObjectCommand
                 Project.CurPage.DrawObjects.Insert(i, gobj.DrawObjects[seli++]);
             }
 
-            // Detached before disposing, since the shapes are back on the page.
+            // Detached, since the shapes are back on the page; the empty group is kept for Redo.
             gobj.DrawObjects.Clear();
-            gobj.Dispose();
 
             updater.AddSelectionBounds(SelectedDrawObjects);
         }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using TelbeRo.Cube.Leaflet.Draws;
 using TelbeRo.Cube.Leaflet.Forms;
 using TelbeRo.Cube.Leaflet.Projects;
@@ -9,12 +11,12 @@ namespace TelbeRo.Cube.Leaflet.Commands.DrawObjectCommand
     /// </summary>
     class InsertCommand : DrawObjectCommand
     {
-        private DrawObject drawObject;
+        private List<DrawObject> drawObjects;
         private bool inserted;
 
-        internal InsertCommand(Project project, EditView editView, DrawObject drawObject) : base(project, editView)
+        internal InsertCommand(Project project, EditView editView, params DrawObject[] drawObjects) : base(project, editView)
         {
-            this.drawObject = drawObject;
+            this.drawObjects = drawObjects.ToList();
         }
 
         internal override void ExecuteForDrawObject(DrawObjectCommandUpdater updater)
@@ -25,8 +27,8 @@ namespace TelbeRo.Cube.Leaflet.Commands.DrawObjectCommand
 
         internal override void UndoForDrawObject(DrawObjectCommandUpdater updater)
         {
-            updater.AddSelectionBounds(new[] { this.drawObject });
-            Project.CurPage.DrawObjects.Remove(this.drawObject);
+            updater.AddSelectionBounds(this.drawObjects);
+            this.drawObjects.ForEach(obj => Project.CurPage.DrawObjects.Remove(obj));
             this.inserted = false;
             updater.RestoreSelection();
         }
@@ -34,19 +36,19 @@ namespace TelbeRo.Cube.Leaflet.Commands.DrawObjectCommand
         internal override void RedoForDrawObject(DrawObjectCommandUpdater updater)
         {
             DrawObjects drawObjects = Project.CurPage.DrawObjects;
-            drawObjects.Add(this.drawObject);
-            this.inserted = true;
             var selection = new DrawObjectSelection();
-            selection.Add(drawObjects.Count - 1);
+            selection.AddRange(Enumerable.Range(drawObjects.Count, this.drawObjects.Count));
+            drawObjects.AddRange(this.drawObjects);
+            this.inserted = true;
             Project.Selection = selection;
-            updater.AddSelectionBounds(new[] { this.drawObject });
+            updater.AddSelectionBounds(this.drawObjects);
         }
 
         protected override void Dispose(bool disposing)
         {
-            // An object taken back off the page belongs to this command alone.
+            // Objects taken back off the page belong to this command alone.
             if (disposing && !this.inserted)
-                TelbeRo.Common.Utility.ReleaseObj(ref this.drawObject);
+                this.drawObjects.ForEach(obj => obj.Dispose());
             base.Dispose(disposing);
         }
     }

@@ -1,7 +1,6 @@
 using System.Drawing.Design;
 using System.Windows.Forms;
 using TelbeRo.Cube.Leaflet.Draws;
-using TelbeRo.Cube.Leaflet.Resources;
 
 namespace TelbeRo.Cube.Leaflet.Draws.Texts.Data
 {
