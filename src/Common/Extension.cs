@@ -40,6 +40,14 @@ namespace TelbeRo
         }
 
         /// <summary>
+        /// 値を min から max の範囲に収めます。
+        /// </summary>
+        internal static int Clipping(this int value, int min, int max)
+        {
+            return Common.Utility.Clipping(value, min, max);
+        }
+
+        /// <summary>
         /// 矩形の中心を返します。
         /// </summary>
         internal static Point GetCenter(this Rectangle rect)
@@ -285,5 +293,13 @@ namespace TelbeRo
             return container.Controls.OfType<RadioButton>();
         }
 
+        /// <summary>
+        /// 文字アートのデザインの設定 (フォントなど) を返します。
+        /// </summary>
+        internal static Cube.Common.Drawing.TextArt2D.DesignIDConfigAttribute GetConfig(this Cube.Common.Drawing.TextArt2D.DesignID id)
+        {
+            return (Cube.Common.Drawing.TextArt2D.DesignIDConfigAttribute)Attribute.GetCustomAttribute(
+                typeof(Cube.Common.Drawing.TextArt2D.DesignID).GetField(id.ToString()), typeof(Cube.Common.Drawing.TextArt2D.DesignIDConfigAttribute));
+        }
     }
 }

@@ -60,9 +60,11 @@ namespace TelbeRo.Common.Forms.Printing
                         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PrintPreviewForm));
                         this.waitForm = new LayeredImageForm();
                         this.waitForm.Image = ((System.Drawing.Bitmap)(resources.GetObject("waitPictureBox.Image")));
-                        // The wait image is centred on whichever form is active at this point, by
-                        // shifting the centre point back by half the wait form's size.
-                        Point centerPoint = System.Windows.Forms.Form.ActiveForm.Bounds.GetCenter();
+                        // The wait image is centred on whichever form is active at this point (on the
+                        // screen when no form of this application is active), by shifting the centre
+                        // point back by half the wait form's size.
+                        Form activeForm = System.Windows.Forms.Form.ActiveForm;
+                        Point centerPoint = (activeForm != null ? activeForm.Bounds : Screen.PrimaryScreen.Bounds).GetCenter();
                         centerPoint.X -= this.waitForm.Width / 2;
                         centerPoint.Y -= this.waitForm.Height / 2;
                         this.waitForm.Location = centerPoint;
@@ -391,6 +393,9 @@ namespace TelbeRo.Common.Forms.Printing
         private RectangleF GetPrintableArea()
         {
             RectangleF areaRect = this.Document.DefaultPageSettings.PrintableArea;
+            // Mono leaves the printable area empty, which would clip the whole page away: the paper stands in for it.
+            if (areaRect.IsEmpty)
+                areaRect = new RectangleF(0, 0, this.Document.DefaultPageSettings.PaperSize.Width, this.Document.DefaultPageSettings.PaperSize.Height);
 
             //横向きの場合x,yの入れ替え・幅、高さの方向が逆であるため入れ替え
             if (this.Document.DefaultPageSettings.Landscape == true)

@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
+using TelbeRo.Cube.Common.Drawing.ImageEffects;
 
 namespace TelbeRo.Cube.Common.Drawing
 {

@@ -2,11 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using TelbeRo.Common.Chart;
-using TelbeRo.Common.Chart.Object;
 using TelbeRo.Common.Forms;
 using TelbeRo.Common.File;
-using TelbeRo.Common.Utility;
 using TelbeRo.Cube.Common.Graph.Pages;
 using TelbeRo.Cube.Common.Pocket;
 

@@ -29,6 +29,11 @@ namespace TelbeRo.Cube.Leaflet.Draws
             CloudBalloon = 9,
             Text = 11,
             Group = 10,
+            TextArt2D = 12,
+            TextArt3D = 13,
+            Graph = 14,
+            Image = 16,
+            QRCode = 15,
         }
 
         /// <summary>
@@ -48,7 +53,12 @@ namespace TelbeRo.Cube.Leaflet.Draws
                 case DrawObjectKind.EllipseBalloon:
                 case DrawObjectKind.CloudBalloon: return new ShapeObject(kind);
                 case DrawObjectKind.Group: return new GroupObject();
+                case DrawObjectKind.Graph: return new GraphObject();
+                case DrawObjectKind.Image: return new ImageObject();
+                case DrawObjectKind.QRCode: return new QRCodeObject();
                 case DrawObjectKind.Text: return new Texts.TextObject();
+                case DrawObjectKind.TextArt2D: return new TextArt2DObject();
+                case DrawObjectKind.TextArt3D: return new TextArt3DObject();
             }
             return null;
         }

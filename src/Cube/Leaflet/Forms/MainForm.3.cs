@@ -199,6 +199,12 @@ namespace TelbeRo.Cube.Leaflet.Forms
                 this.templateNaviFooterControl = new TemplateNaviFooterControl() { Dock = DockStyle.Bottom };
                 this.templateNaviFooterControl.StepChanged += delegate(object _, EventArgs __)
                 {
+                    if (this.templateNaviFooterControl.Step == TemplateNaviStep.None)
+                    {
+                        // The way out releases the footer, so it runs after the footer's click has returned.
+                        this.BeginInvoke((Action)this.ConvertNaviToFull);
+                        return;
+                    }
                     this.project.TemplateNaviStep = this.templateNaviFooterControl.Step;
                     this.UpdateTemplateNaviStep();
                 };
@@ -738,30 +744,6 @@ namespace TelbeRo.Cube.Leaflet.Forms
         private void OnGC(UICommand cmd, object sender, EventArgs e, bool preview)
         {
             GC.Collect();
-        }
-
-        #endregion
-
-        #region 編集ビューへのドラッグ
-
-        // Dropping files on the page belongs to the commands that insert images and open leaflets; until those
-        // exist the view takes no drop.
-        private void editView_DragEnter(object sender, DragEventArgs e)
-        {
-            e.Effect = DragDropEffects.None;
-        }
-
-        private void editView_DragOver(object sender, DragEventArgs e)
-        {
-            e.Effect = DragDropEffects.None;
-        }
-
-        private void editView_DragLeave(object sender, EventArgs e)
-        {
-        }
-
-        private void editView_DragDrop(object sender, DragEventArgs e)
-        {
         }
 
         #endregion

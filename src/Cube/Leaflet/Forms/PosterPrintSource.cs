@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using TelbeRo.Common.Drawing;
-using TelbeRo.Common.Win32;
 using TelbeRo.Cube.Leaflet.Projects;
 
 namespace TelbeRo.Cube.Leaflet.Forms

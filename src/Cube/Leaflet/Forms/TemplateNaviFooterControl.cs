@@ -6,6 +6,7 @@ namespace TelbeRo.Cube.Leaflet.Forms
 {
     /// <summary>
     /// テンプレートナビの画面の下に出す帯です。手順を戻るボタンと次へ進むボタンがあります。
+    /// 文字の手順の次は、ナビを終えて自由に編集する画面です (Step が None になります)。
     /// </summary>
     internal class TemplateNaviFooterControl : UserControl
     {
@@ -20,7 +21,7 @@ namespace TelbeRo.Cube.Leaflet.Forms
             this.Controls.Add(this.backButton);
             this.Controls.Add(this.nextButton);
             this.backButton.Click += delegate(object _, EventArgs __) { this.ChangeStep(TemplateNaviStep.Image); };
-            this.nextButton.Click += delegate(object _, EventArgs __) { this.ChangeStep(TemplateNaviStep.Text); };
+            this.nextButton.Click += delegate(object _, EventArgs __) { this.ChangeStep(this.step == TemplateNaviStep.Image ? TemplateNaviStep.Text : TemplateNaviStep.None); };
         }
 
         /// <summary>
@@ -29,7 +30,7 @@ namespace TelbeRo.Cube.Leaflet.Forms
         internal event EventHandler StepChanged;
 
         /// <summary>
-        /// 現在の手順です。写真の手順では「次へ」、文字の手順では「戻る」が押せます。
+        /// 現在の手順です。写真の手順では「次へ」、文字の手順では「戻る」と「自由に編集する」が押せます。
         /// </summary>
         internal TemplateNaviStep Step
         {
@@ -38,7 +39,8 @@ namespace TelbeRo.Cube.Leaflet.Forms
             {
                 this.step = value;
                 this.backButton.Enabled = value == TemplateNaviStep.Text;
-                this.nextButton.Enabled = value == TemplateNaviStep.Image;
+                this.nextButton.Enabled = value != TemplateNaviStep.None;
+                this.nextButton.Text = value == TemplateNaviStep.Text ? "自由に編集する".Kana("じゆうにへんしゅうする") : "次へ".Kana("つぎへ");
             }
         }
 

@@ -1,5 +1,8 @@
+using System.Drawing;
 using System.Drawing.Printing;
 using TelbeRo.Common.File;
+using TelbeRo.Cube.Leaflet.Draws;
+using TelbeRo.Cube.Leaflet.Draws.Texts;
 using TelbeRo.Cube.Leaflet.Properties;
 
 namespace TelbeRo.Cube.Leaflet.Projects
@@ -33,11 +36,24 @@ namespace TelbeRo.Cube.Leaflet.Projects
 			}
 
 			// ほかはリソースのプロジェクトを読み込み、ページを向きはそのままで選んだ用紙の大きさにする。
+			// 中身も同じ割合で大きさを変える (用紙はどれも縦横比がほぼ同じ)。
 			Project project = new Project();
 			byte[] data = (byte[])Resources.ResourceManager.GetObject(TemplateInfoAttribute.GetAttribute(this.kind).ResourceName);
 			ChunkSerializer.Unserialize(data, Project.FilePrefix, project);
 			foreach (Page page in project.Pages)
-				page.Size = this.paperKind.GetSize(page.IsLandscape);
+			{
+				SizeF size = this.paperKind.GetSize(page.IsLandscape);
+				float scale = size.Width / page.Size.Width;
+				foreach (DrawObject obj in page.DrawObjects)
+				{
+					RectangleF rc = obj.GetLocationBounds();
+					obj.SetLocationBounds(new RectangleF(rc.X * scale, rc.Y * scale, rc.Width * scale, rc.Height * scale));
+					TextObject text = obj as TextObject;
+					if (text != null)
+						text.FontSize *= scale;
+				}
+				page.Size = size;
+			}
 			return project;
 		}
 	}

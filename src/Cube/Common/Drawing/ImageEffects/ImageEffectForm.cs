@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using TelbeRo.Common;
 using TelbeRo.Common.Drawing;
-using TelbeRo.Common.Drawing.Drawing2D;
 
 namespace TelbeRo.Cube.Common.Drawing.ImageEffects {
 	/// <summary>

@@ -43,9 +43,9 @@ namespace TelbeRo.Cube.Common.Drawing.ImageEffects
 			this.label4 = new System.Windows.Forms.Label();
 			this.contrastTrackBar = new System.Windows.Forms.TrackBar();
 			this.lightnessTrackBar = new System.Windows.Forms.TrackBar();
-			this.trimmingTileView = new TelbeRo.Cube.Common.TrimmingTileView();
+			this.trimmingTileView = new TelbeRo.Cube.Common.Drawing.ImageEffects.TrimmingTileView();
 			this.label7 = new System.Windows.Forms.Label();
-			this.effectTileView = new TelbeRo.Cube.Common.EffectTileView();
+			this.effectTileView = new TelbeRo.Cube.Common.Drawing.ImageEffects.EffectTileView();
 			this.label8 = new System.Windows.Forms.Label();
 			this.lightnessGroupBox.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.transparencyTrackBar)).BeginInit();

@@ -103,6 +103,18 @@ namespace TelbeRo.Cube.Common.Drawing.ImageEffects
             bmp.UnlockBits(data);
         }
 
+        /// <summary>
+        /// 行ごとの処理 perRow を並列に実行し、1 行ごとに進行を進める。ビットマップはロックしないので、perRow の側で扱う。
+        /// </summary>
+        protected static void Parallel(Bitmap bmp, IImageEffectProgress progress, Action<int> perRow)
+        {
+            System.Threading.Tasks.Parallel.For(0, bmp.Height, y =>
+            {
+                perRow(y);
+                progress.IncProgressPos();
+            });
+        }
+
         internal unsafe delegate void ParallelColorAction(Argb* pixel);
 
         protected unsafe static void ParallelColor(Bitmap bmp, IImageEffectProgress progress, ParallelColorAction action)

@@ -117,6 +117,9 @@ namespace TelbeRo.Cube.Common.Drawing.ImageEffects
                     // 32bpp ARGB gives 4 bytes per pixel, which matches the x * 4 offsets and the
                     // Argb casts.
                     BitmapData cloneData = clone.LockBits(new Rectangle(0, 0, clone.Width, clone.Height), ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
+                    // The neighbours are read from the clone and the result is written into bmp, so no row reads a
+                    // pixel that another row has already changed.
+                    BitmapData bmpData = bmp.LockBits(new Rectangle(0, 0, bmpWidth, bmpHeight), ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
                     ImageEffector.Parallel(bmp, progress, delegate (int y)
                     {
                         int blurLevel;
@@ -128,7 +131,7 @@ namespace TelbeRo.Cube.Common.Drawing.ImageEffects
                         else
                             blurLevel = MapValue(y, partHeight, bmpHeight - partHeight, minBlur, maxBlur);
 
-                        byte* pixel0 = (byte*)cloneData.Scan0 + y * cloneData.Stride;
+                        byte* pixel0 = (byte*)bmpData.Scan0 + y * bmpData.Stride;
                         for (int x = 0; x < bmpWidth; x++, pixel0 += 4)
                         {
                             {
@@ -137,7 +140,7 @@ namespace TelbeRo.Cube.Common.Drawing.ImageEffects
                                 int downY = y + blurLevel;
                                 if (upY < 0)
                                     upY = 0;
-                                else if (downY >= bmpHeight)
+                                if (downY >= bmpHeight)
                                     downY = bmpHeight - 1;
 
                                 byte* pixel = (byte*)cloneData.Scan0 + upY * cloneData.Stride + x * 4;
@@ -160,6 +163,7 @@ namespace TelbeRo.Cube.Common.Drawing.ImageEffects
                         }
                     });
                     // The bits are unlocked before the using block disposes the clone.
+                    bmp.UnlockBits(bmpData);
                     clone.UnlockBits(cloneData);
                 }
 

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using TelbeRo.Common;
 using TelbeRo.Common.Forms;
 using TelbeRo.Common.Drawing;
-using TelbeRo.Common.Drawing.Drawing2D;
-using TelbeRo.Common.Drawing.Text;
 
 namespace TelbeRo.Cube.Common.Drawing.ImageEffects {
 	/// <summary>

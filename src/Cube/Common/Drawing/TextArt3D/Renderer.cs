@@ -219,7 +219,7 @@ namespace TelbeRo.Cube.Common.Drawing.TextArt3D {
 
 			using (var fill = new System.Drawing.SolidBrush(System.Drawing.Color.Black)) {
 				using (var draw = new System.Drawing.Pen(System.Drawing.Color.Black, 2.0f) { LineJoin = LineJoin.Round }) {
-					if (data.LightKind == LightKind.Off) {
+					if (data.LightKind == LightKind.None) {
 						foreach (var face in faceLinks) {
 							var normalVector = face.NormalVector;
 							var faceVector = new Vector3D(face.Center);

@@ -4,7 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 using TelbeRo.Common.Forms;
-using TelbeRo.Common.Resource;
 
 namespace TelbeRo.Cube.Common.Drawing.TextArt3D
 {

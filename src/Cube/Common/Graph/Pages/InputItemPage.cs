@@ -689,8 +689,8 @@ namespace TelbeRo.Cube.Common.Graph.Pages {
 
     private void ChangeDataGridViewHeight(DataGridView target) {
       // Example: five rows of 22 give 110 + 3 = 113. Thirteen rows give 289, which is capped to
-      // 277.
-      int height = target.Rows.GetRowsHeight(DataGridViewElementStates.None) + 3;
+      // 277. Every row is visible, so the visible rows are all rows (Mono's None counts none).
+      int height = target.Rows.GetRowsHeight(DataGridViewElementStates.Visible) + 3;
       height = Math.Min(maxListViewHeight, height);  // 最大277pxに規制する
 
       target.Size = new Size(target.Size.Width, height);

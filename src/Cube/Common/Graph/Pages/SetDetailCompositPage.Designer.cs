@@ -103,7 +103,7 @@ namespace TelbeRo.Cube.Common.Graph.Pages
             this.thinRadioBtn = new TelbeRo.Common.Forms.RadioImageButton();
             this.lineGraphRadioBtn = new TelbeRo.Common.Forms.RadioImageButton();
             this.barGraphRadioBtn = new TelbeRo.Common.Forms.RadioImageButton();
-            this.graphPreviewWnd = new TelbeRo.Cube.Common.Graph.Pages.GraphPreviewWnd();
+            this.graphPreviewWnd = new TelbeRo.Cube.Common.Graph.GraphPreviewWnd();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox7)).BeginInit();
             this.lineGraphPanel.SuspendLayout();
             this.lineIntervalPanel.SuspendLayout();

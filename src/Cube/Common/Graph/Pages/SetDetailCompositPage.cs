@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
-using TelbeRo.Common.Utility;
-using TelbeRo.Common.EolStatus;
 using TelbeRo.Cube.Common.Graph.States;
 
 namespace TelbeRo.Cube.Common.Graph.Pages

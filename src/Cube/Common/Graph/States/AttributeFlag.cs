@@ -29,6 +29,15 @@ namespace TelbeRo.Cube.Common.Graph.States
         AssistLine = 0x800,
         SingleSeries = 0x1000,
         MultiAxis = 0x2000,
+        // 以下は状態クラスが外すだけで、どこでも調べていない属性
+        ScaleMinMax = 0x4000,
+        MultiSeries = 0x8000,
+        CanRateVisible = 0x10000,
+        CanAssistLineVisible = 0x20000,
+        CanSingleBarColorPattern = 0x40000,
+        CanGroupBarColorPattern = 0x80000,
+        CanLineColorPattern = 0x100000,
+        CanMultiColor = 0x200000,
     }
     #endregion
 }

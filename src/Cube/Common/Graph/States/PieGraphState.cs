@@ -1,4 +1,3 @@
-using TelbeRo.Common.Misc;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Drawing;
 
