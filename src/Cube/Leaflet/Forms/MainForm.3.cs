@@ -513,8 +513,7 @@ namespace TelbeRo.Cube.Leaflet.Forms
         private void OnUpdatePen(UICommand cmd, IUIUpdater updater)
         {
             bool anchor = cmd >= UICommand.PenStartAnchorDropDown;
-            var pens = this.editView.Selection.Select(i => this.project.CurPage.DrawObjects[i])
-                .Where(obj => anchor ? obj is LineObject : GetPen(obj) != null).Select(GetPen).ToList();
+            var pens = this.SelectedDrawObjects.Where(obj => anchor ? obj is LineObject : GetPen(obj) != null).Select(GetPen).ToList();
             updater.Enabled = pens.Count > 0;
             Action<PenInfo> setting = GetPenSetting(cmd);
             if (setting != null)
@@ -540,16 +539,16 @@ namespace TelbeRo.Cube.Leaflet.Forms
         private void OnPen(UICommand cmd, object sender, EventArgs e, bool preview)
         {
             Action<PenInfo> setting = GetPenSetting(cmd);
-            if (setting != null && this.editView.Selection.Any(i => GetPen(this.project.CurPage.DrawObjects[i]) != null))
+            if (setting != null && this.SelectedDrawObjects.Any(obj => GetPen(obj) != null))
             {
-                this.commandManager.Execute(new ChangeCommand(this.project, this.editView, obj =>
+                this.ChangeSelected(obj =>
                 {
                     PenInfo pen = GetPen(obj);
                     if (pen != null && (cmd < UICommand.PenStartAnchorDropDown || obj is LineObject))
                     {
                         setting(pen);
                     }
-                }));
+                });
             }
         }
 

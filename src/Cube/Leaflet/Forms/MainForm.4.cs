@@ -26,7 +26,7 @@ namespace TelbeRo.Cube.Leaflet.Forms
 
         private void OnUpdateEffect(UICommand cmd, IUIUpdater updater)
         {
-            var kinds = this.editView.Selection.Select(i => this.project.CurPage.DrawObjects[i].Effect).Select(effect => effect != null ? effect.Kind : Effect.EffectKind.None);
+            var kinds = this.SelectedDrawObjects.Select(obj => obj.Effect).Select(effect => effect != null ? effect.Kind : Effect.EffectKind.None);
             updater.Enabled = this.editView.Selection.Count > 0;
             updater.Checked = this.editView.Selection.Count > 0 && kinds.All(kind => kind == EffectKindOf(cmd));
         }

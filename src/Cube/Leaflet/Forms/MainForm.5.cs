@@ -51,7 +51,7 @@ namespace TelbeRo.Cube.Leaflet.Forms
         {
             this.ChangeSelected(delegate(DrawObject obj)
             {
-                PenInfo pen = obj is LineObject ? ((LineObject)obj).Pen : obj is ShapeObject ? ((ShapeObject)obj).Pen : null;
+                PenInfo pen = GetPen(obj);
                 if (pen != null)
                 {
                     pen.Color = color;

@@ -49,7 +49,7 @@ namespace TelbeRo.Cube.Leaflet.Forms
 
         private List<TextObject> SelectedTextObjects
         {
-            get { return this.editView.Selection.Select(i => GetTextObject(this.project.CurPage.DrawObjects[i])).Where(t => t != null).ToList(); }
+            get { return this.SelectedDrawObjects.Select(GetTextObject).Where(t => t != null).ToList(); }
         }
 
         /// <summary>
