@@ -62,7 +62,30 @@ namespace Leaflet.Tests
 
         static ToolStripItem Item(Form form, UICommand cmd) =>
             form.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>())
+                .SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem m && m.HasDropDownItems ? m.DropDownItems.Cast<ToolStripItem>() : new ToolStripItem[0]))
                 .First(i => (i.Tag as UICommandInfo<UICommand>)?.UICommand == cmd);
+
+        [Fact]
+        public void TheTitleMarksTheFirstChangeAfterOpeningOrSavingAndAfterUndoAndRedo()
+        {
+            string path = Path.Combine(folder, "first.qlf");
+            using (var form = Open(new Template(PaperKind.A4, TemplateKind.WhiteP1).CreateProject()))
+            {
+                Assert.True(form.SaveFile(path));
+                Assert.True(form.OpenFile(path));
+                Assert.StartsWith("first.qlf - ", form.Text);
+                Item(form, UICommand.InsertTriangle).PerformClick();
+                Assert.StartsWith("first.qlf * - ", form.Text);
+                Assert.True(form.SaveFile(path));
+                Item(form, UICommand.Undo).PerformClick();
+                Assert.True(form.CommandManager.Modified);
+                Assert.StartsWith("first.qlf * - ", form.Text);
+                Assert.True(form.SaveFile(path));
+                Item(form, UICommand.Redo).PerformClick();
+                Assert.StartsWith("first.qlf * - ", form.Text);
+                Close(form);
+            }
+        }
 
         [Fact]
         public void SavedLeafletOpensAgainTheSameAndBecomesTheLastRecentFile()

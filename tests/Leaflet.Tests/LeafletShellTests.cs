@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using TelbeRo.Common.Forms;
 using TelbeRo.Common.Forms.UICommands;
@@ -55,6 +56,41 @@ namespace Leaflet.Tests
             Assert.Equal("run.txt", args.AgentScriptPath);
             Assert.False(new Program.Arguments(new[] { "/agent" }).IsAgent);
             Assert.False(Program.CommandLineArgs.IsAgent);
+        }
+
+        [Fact]
+        public void ALeafletNamedOnTheCommandLineBecomesTheFirstRecentFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "start" + Guid.NewGuid().ToString("N") + ".qlf");
+            using (var project = new Template(PaperKind.A4, TemplateKind.WhiteP1).CreateProject())
+                TelbeRo.Common.File.ChunkSerializer.Serialize(path, Project.FilePrefix, project);
+            string settings = (string)typeof(RecentFiles).GetField("settingPath", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(new RecentFiles());
+            string[] kept = File.Exists(settings) ? File.ReadAllLines(settings) : null;
+            string recentItem = null;
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (_, __) =>
+            {
+                var form = Application.OpenForms.OfType<MainForm>().FirstOrDefault();
+                if (form == null || !form.Visible) return;
+                timer.Stop();
+                var item = Item(form, UICommand.Recent1);
+                ((UICommandInfo<UICommand>)item.Tag).InvokeUpdate(item);
+                recentItem = item.Text;
+                form.Close();
+            };
+            timer.Start();
+            try
+            {
+                typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new[] { path } });
+                Assert.Equal(path, File.ReadLines(settings).First());
+                Assert.Equal("&1 " + Path.GetFileName(path), recentItem);
+            }
+            finally
+            {
+                timer.Dispose();
+                File.Delete(path);
+                if (kept != null) File.WriteAllLines(settings, kept); else File.Delete(settings);
+            }
         }
 
         [Fact]
@@ -168,6 +204,41 @@ namespace Leaflet.Tests
             {
                 File.Delete(script);
             }
+        }
+
+        [Fact]
+        public void AgentScriptRunsTheOrderCommandsOfTheToolbarsSplitButton()
+        {
+            string script = Path.GetTempFileName();
+            File.WriteAllText(script, "InsertRectangle\nInsertEllipse\nOrderBottom\n");
+            var form = new MainForm(new Template(PaperKind.A4, TemplateKind.WhiteP1).CreateProject(), "", new RecentFiles(Path.GetTempFileName()));
+            var commands = (Queue<string>)typeof(LeafletAgent).GetField("commands", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(LeafletAgent.Instance);
+            var orders = new List<string>();
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (_, __) =>
+            {
+                if (!form.Visible || commands.Count > 0) return;
+                orders.Add(string.Join(" ", form.Project.CurPage.DrawObjects.Select(o => o.Kind)));
+                if (orders.Count == 1)
+                {
+                    File.WriteAllText(script, "OrderTop\n");
+                    LeafletAgent.Instance.Initialize(script);
+                    return;
+                }
+                timer.Stop();
+                form.CommandManager.Modified = false;
+                form.Close();
+            };
+            var limit = new Timer { Interval = 10000 };
+            limit.Tick += (_, __) => { form.CommandManager.Modified = false; form.Close(); };
+            timer.Start();
+            limit.Start();
+            LeafletAgent.Instance.Initialize(script);
+            Application.Run(form);
+            timer.Dispose();
+            limit.Dispose();
+            File.Delete(script);
+            Assert.Equal(new[] { "Ellipse Rectangle", "Rectangle Ellipse" }, orders);
         }
     }
 }

@@ -94,7 +94,14 @@ namespace TelbeRo.Cube.Leaflet
                 }
             }
 
-            Application.Run(new MainForm(project, path, new RecentFiles()) { RestoredBackup = restored != null });
+            // A leaflet opened from the command line becomes the first recent file, as one opened from the menu does.
+            var recentFiles = new RecentFiles();
+            if (path.Length > 0)
+            {
+                path = Path.GetFullPath(path);
+                recentFiles.Add(path);
+            }
+            Application.Run(new MainForm(project, path, recentFiles) { RestoredBackup = restored != null });
         }
 
         /// <summary>

@@ -61,7 +61,12 @@ namespace TelbeRo.Cube.Leaflet.Agents
                 var strips = form.Controls.OfType<ToolStrip>();
                 ToolStripItem item = strips.SelectMany(s => FindItems(s.Items))
                     .FirstOrDefault(i => i.Tag is UICommandInfo<UICommand> && ((UICommandInfo<UICommand>)i.Tag).UICommand == cmd);
-                if (item != null)
+                // A split button carries its command on its button part.
+                if (item is ToolStripSplitButton)
+                {
+                    ((ToolStripSplitButton)item).PerformButtonClick();
+                }
+                else if (item != null)
                 {
                     item.PerformClick();
                 }

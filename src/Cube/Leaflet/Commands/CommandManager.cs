@@ -35,28 +35,29 @@ namespace TelbeRo.Cube.Leaflet.Commands
         /// </summary>
         internal void Execute(LeafletCommand command)
         {
+            // Set first, so that the caption that the command's DataChanged updates shows the change.
+            this.Modified = true;
             command.Execute();
             this.undoCommands.AddLast(command);
             this.redoCommands.DisposeAllElements();
-            this.Modified = true;
         }
 
         internal void Undo()
         {
             LeafletCommand command = this.undoCommands.Last.Value;
             this.undoCommands.RemoveLast();
+            this.Modified = true;
             command.Undo();
             this.redoCommands.AddLast(command);
-            this.Modified = true;
         }
 
         internal void Redo()
         {
             LeafletCommand command = this.redoCommands.Last.Value;
             this.redoCommands.RemoveLast();
+            this.Modified = true;
             command.Redo();
             this.undoCommands.AddLast(command);
-            this.Modified = true;
         }
 
         /// <summary>
