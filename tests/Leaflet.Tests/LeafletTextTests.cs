@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
@@ -32,10 +33,23 @@ namespace Leaflet.Tests
         static System.Collections.Generic.IEnumerable<ToolStripItem> Items(ToolStripItemCollection items) =>
             items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem d && d.HasDropDownItems ? Items(d.DropDownItems) : new ToolStripItem[0]));
 
-        static void Run(MainForm form, UICommand cmd) =>
+        static ToolStripItem Item(MainForm form, UICommand cmd) =>
             form.Controls.OfType<ToolStrip>().SelectMany(s => Items(s.Items)).Concat(Items(form.DefaultContextMenuStrip.Items))
                 .Concat(form.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripDropDownButton>()).SelectMany(b => Items(b.DropDown.Items)))
-                .First(i => (i.Tag as UICommandInfo<UICommand>)?.UICommand == cmd).PerformClick();
+                .First(i => (i.Tag as UICommandInfo<UICommand>)?.UICommand == cmd);
+
+        static void Run(MainForm form, UICommand cmd) => Item(form, cmd).PerformClick();
+
+        /// <summary>Whether the item shows a check, as its update on opening or idle sets it.</summary>
+        static bool Checked(MainForm form, UICommand cmd)
+        {
+            ToolStripItem item = Item(form, cmd);
+            ((UICommandInfo<UICommand>)item.Tag).InvokeUpdate(item);
+            return item is ToolStripButton button ? button.Checked : ((ToolStripMenuItem)item).Checked;
+        }
+
+        static void Call(Control control, string name, EventArgs e) =>
+            control.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
 
         static byte[] Chunks(TextObject text)
         {
@@ -92,6 +106,111 @@ namespace Leaflet.Tests
                 form.CommandManager.Modified = false;
                 form.Close();
             }
+        }
+
+        [Fact]
+        public void AToggleIsCheckedOnlyWhileEverySelectedTextHasTheStyle()
+        {
+            using (var form = Open())
+            {
+                TextObject first = TypeText(form, "あ"), second = TypeText(form, "い");
+                form.EditView.Selection = new DrawObjectSelection { 0 };
+                Run(form, UICommand.TextBold);
+                form.EditView.Selection = new DrawObjectSelection { 0, 1 };
+                Assert.False(Checked(form, UICommand.TextBold));
+                Run(form, UICommand.TextBold);
+                Assert.True(first.Bold && second.Bold);
+                Assert.True(Checked(form, UICommand.TextBold));
+                Run(form, UICommand.TextBold);
+                Assert.False(first.Bold || second.Bold);
+                Assert.False(Checked(form, UICommand.TextBold));
+                Assert.False(Checked(form, UICommand.TextItalic));
+                // Of a pair, the style that the texts have is checked, not the other.
+                Run(form, UICommand.TextHLong);
+                Assert.True(Checked(form, UICommand.TextHLong));
+                Assert.False(Checked(form, UICommand.TextVLong));
+                form.CommandManager.Modified = false;
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void AFaceAndASizePickedFromTheListsStayOnTheTextAndUndoInOneStep()
+        {
+            using (var form = Open())
+            {
+                TextObject text = TypeText(form, "あ");
+                string face = text.FontFace;
+                foreach (var (name, value) in new[] { ("fontSizeComboBox", (object)72f), ("fontFaceComboBox", "IPAMincho") })
+                {
+                    var combo = (ComboBoxEx)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    // The list opens, the mouse rests on the item (its preview), and the item is clicked.
+                    Call(combo, "OnDropDown", EventArgs.Empty);
+                    int index = combo.Items.IndexOf(value);
+                    using (var bmp = new Bitmap(100, 20))
+                    using (var g = Graphics.FromImage(bmp))
+                        Call(combo, "OnDrawItem", new DrawItemEventArgs(g, combo.Font, new Rectangle(0, 0, 100, 20), index, DrawItemState.Selected));
+                    Assert.True(text.FontSize == 72f && (name == "fontSizeComboBox" || text.FontFace == "IPAMincho"));
+                    combo.SelectedIndex = index;
+                    Call(combo, "OnSelectionChangeCommitted", EventArgs.Empty);
+                    Call(combo, "OnDropDownClosed", EventArgs.Empty);
+                }
+                Assert.Equal(72f, text.FontSize);
+                Assert.Equal("IPAMincho", text.FontFace);
+                Run(form, UICommand.Undo);
+                Assert.Equal(face, text.FontFace);
+                Assert.Equal(72f, text.FontSize);
+                Run(form, UICommand.Undo);
+                Assert.Equal(TextObject.DefaultFontSize, text.FontSize);
+                form.CommandManager.Modified = false;
+                form.Close();
+            }
+        }
+
+        static void Xdotool(string args) =>
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdotool", args) { UseShellExecute = false }).WaitForExit();
+
+        [Fact]
+        public void WhileATextIsEditedItsEditKeysEditTheTextAndNotThePage()
+        {
+            var form = new MainForm(new Template(PaperKind.A4, TemplateKind.WhiteP1).CreateProject(), "", new RecentFiles(Path.GetTempFileName()));
+            TextBox box = null;
+            string deleted = null, replaced = null;
+            int count = 0;
+            Exception error = null;
+            // Keys typed through the X server (the pointer over the box) reach the box through the program's own message loop.
+            var steps = new Queue<Action>(new Action[]
+            {
+                () =>
+                {
+                    Run(form, UICommand.InsertText);
+                    box = form.EditView.EditBox;
+                    Point p = box.PointToScreen(new Point(box.Width / 2, box.Height / 2));
+                    Xdotool($"mousemove {p.X} {p.Y}");
+                },
+                () => Xdotool("type abcdef"),
+                () => Xdotool("key Left Left Delete"),
+                () => { deleted = box.Text; count = form.Project.CurPage.DrawObjects.Count; Xdotool("key ctrl+a"); },
+                () => Xdotool("type xyz"),
+                () => Xdotool("key space"),
+                () => Xdotool("type word"),
+                () => Xdotool("key shift+Left shift+Left shift+Left shift+Left ctrl+c End space ctrl+v"),
+                () => { replaced = box.Text; form.EditView.EndEdit(); },
+            });
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (_, __) =>
+            {
+                try { steps.Dequeue()(); } catch (Exception ex) { error = ex; steps.Clear(); }
+                if (steps.Count == 0) { timer.Stop(); form.CommandManager.Modified = false; form.Close(); }
+            };
+            timer.Start();
+            Application.Run(form);
+            timer.Dispose();
+            Assert.Null(error);
+            Assert.Equal("abcdf", deleted);
+            Assert.Equal(1, count);
+            Assert.Equal("xyz word word", replaced);
+            Assert.Equal("xyz word word", ((TextObject)form.Project.CurPage.DrawObjects.Single()).Text);
         }
 
         [Fact]

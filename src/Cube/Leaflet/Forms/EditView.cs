@@ -332,6 +332,12 @@ namespace TelbeRo.Cube.Leaflet.Forms
                     this.EndEdit();
                 }
             };
+            // Delete, Ctrl+A, C, X and V edit the text here instead of being the menu's commands on the objects.
+            this.editBox.PreviewKeyDown += delegate(object sender, PreviewKeyDownEventArgs e)
+            {
+                e.IsInputKey |= e.KeyData == Keys.Delete || e.KeyData == (Keys.Control | Keys.A) || e.KeyData == (Keys.Control | Keys.C)
+                    || e.KeyData == (Keys.Control | Keys.X) || e.KeyData == (Keys.Control | Keys.V);
+            };
             this.Controls.Add(this.editBox);
             this.editBox.Focus();
             this.editBox.Select(Math.Min(selectionStart, this.editBox.TextLength), selectionLength);

@@ -136,25 +136,19 @@ namespace TelbeRo.Cube.Leaflet.Forms
         {
             List<TextObject> texts = this.SelectedTextObjects;
             updater.Enabled = texts.Count > 0 && (cmd != UICommand.TextRuby || texts.Count == 1);
-            Action<TextObject> setting = GetTextSetting(cmd, texts);
+            // A toggle's setting for a text without the style turns it on, as a choice's sets its value.
+            Action<TextObject> setting = GetTextSetting(cmd, new List<TextObject> { new TextObject() });
             if (setting != null && cmd != UICommand.TextDefault)
             {
-                // A toggle is checked when all have it; a choice when a copy given it stays the same.
+                // Checked when a copy of every selected text given the setting stays the same.
                 updater.Checked = texts.Count > 0 && texts.All(t =>
                 {
                     var copy = new TextObject();
                     ChunkSerializer.Unserialize(Chunks(t), "", copy);
                     setting(copy);
-                    // A toggle's setting turns it off when all have it, so a change means checked.
-                    return Chunks(copy).SequenceEqual(Chunks(t)) != IsToggle(cmd);
+                    return Chunks(copy).SequenceEqual(Chunks(t));
                 });
             }
-        }
-
-        private static bool IsToggle(UICommand cmd)
-        {
-            return cmd == UICommand.TextBold || cmd == UICommand.TextItalic || cmd == UICommand.TextUnderline || cmd == UICommand.TextVLong
-                || cmd == UICommand.TextHLong || cmd == UICommand.TextUpper || cmd == UICommand.TextUnder;
         }
 
         private void OnText(UICommand cmd, object sender, EventArgs e, bool preview)
@@ -244,7 +238,8 @@ namespace TelbeRo.Cube.Leaflet.Forms
             TextObject text = this.SelectedTextObjects.FirstOrDefault();
             // Vertical text is aligned top to bottom, so it takes the other alignment menu.
             this.textAlignmentToolStripDropDownButton.DropDown = text != null && text.Vertical ? this.textVerticalAlignDropDown : this.textHorizontalAlignDropDown;
-            if (text != null)
+            // Not while a value from the list is previewed: the combo keeps the value to commit or go back to.
+            if (text != null && this.previewCommand == null)
             {
                 this.fontFaceComboBox.Ready(text.FontFace);
                 this.fontSizeComboBox.Ready(text.FontSize);
