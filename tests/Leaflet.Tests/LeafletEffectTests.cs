@@ -25,13 +25,12 @@ namespace Leaflet.Tests
 
         static void Run(Form form, UICommand cmd) => Item(form, cmd).PerformClick();
 
-        /// <summary>Opens cmd's drop-down afresh (the command manager updates its items as it opens) and returns the item.</summary>
+        /// <summary>cmd's item, updated as the command manager updates it when its drop-down opens. (Opened and hidden from code,
+        /// a drop-down keeps Mono's keyboard capture, and later windows get no keys.)</summary>
         static ToolStripMenuItem Updated(Form form, UICommand cmd)
         {
             var item = (ToolStripMenuItem)Item(form, cmd);
-            var button = form.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripDropDownButton>()).First(b => b.DropDownItems.Contains(item));
-            button.HideDropDown(); // closing enables every item again
-            button.ShowDropDown();
+            ((UICommandInfo<UICommand>)item.Tag).InvokeUpdate(item);
             return item;
         }
 

@@ -178,7 +178,8 @@ namespace Leaflet.Tests
             string deleted = null, replaced = null;
             int count = 0;
             Exception error = null;
-            // Keys typed through the X server (the pointer over the box) reach the box through the program's own message loop.
+            // Keys typed through the X server (the window focused, the pointer over the box) reach the box through the program's
+            // own message loop, one step a tick.
             var steps = new Queue<Action>(new Action[]
             {
                 () =>
@@ -187,6 +188,7 @@ namespace Leaflet.Tests
                     box = form.EditView.EditBox;
                     Point p = box.PointToScreen(new Point(box.Width / 2, box.Height / 2));
                     Xdotool($"mousemove {p.X} {p.Y}");
+                    Xdotool($"windowfocus --sync {form.Handle}");
                 },
                 () => Xdotool("type abcdef"),
                 () => Xdotool("key Left Left Delete"),
