@@ -5,13 +5,17 @@
 // their labels, titles and grid, then the series from their points (columns and bars side by side,
 // stacked or stacked to 100%, lines and points, pie slices, radar lines) with their value labels; then
 // it raises PostPaint for each series and for the chart area with the plot position, as the Chart
-// Controls do. 3D, label auto-fit and tick marks are taken and not drawn.
+// Controls do. 3D, label auto-fit and tick marks are taken and not drawn. Its texts are filled paths laid out on a
+// bitmap, and the PostPaint handlers draw on a bitmap laid over the chart, so that a printer's Graphics, on which
+// Mono puts DrawString's text out of place, shows them where a bitmap does.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
 using System.Globalization;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 
 namespace System.Windows.Forms.DataVisualization.Charting
@@ -296,6 +300,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Color.FromArgb(191, 191, 191), Color.FromArgb(26, 59, 105), Color.FromArgb(255, 227, 130), Color.FromArgb(18, 156, 221),
             Color.FromArgb(202, 107, 75), Color.FromArgb(0, 92, 219), Color.FromArgb(243, 210, 136), Color.FromArgb(80, 99, 129) };
         private static readonly Font defaultFont = new Font(FontFamily.GenericSansSerif, 8f);
+        /// <summary>Texts are measured on a bitmap, so that the layout is the same on any Graphics (a printer's too).</summary>
+        private static readonly Graphics measuring = Graphics.FromImage(new Bitmap(1, 1));
 
         private readonly Chart chart;
         private readonly SizeF size;
@@ -315,7 +321,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             lineWidth = Math.Max(1f, Math.Min(size.Width, size.Height) / 250f);
         }
 
-        public Graphics Graphics { get; }
+        public Graphics Graphics { get; private set; }
 
         /// <summary>The position (percent of the chart) of an axis value; on a bar chart the X axis is vertical.</summary>
         public double GetPositionFromAxis(string chartAreaName, AxisName axis, double axisValue)
@@ -369,9 +375,45 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
             var position = new ElementPosition();
             position.Set(plot, size);
-            foreach (Series series in chart.Series)
-                chart.OnPostPaint(series, this, position);
-            chart.OnPostPaint(ca, this, position);
+            // The handlers draw their texts (the title, the units) with DrawString, which lands out of place on Mono's printer
+            // Graphics: they draw on a bitmap in the chart's units, at least one pixel a unit, laid over the chart.
+            Graphics target = Graphics;
+            float k;
+            using (Matrix m = target.Transform)
+                k = Math.Max(1f, (float)Math.Sqrt(Math.Abs(m.Elements[0] * m.Elements[3] - m.Elements[1] * m.Elements[2])));
+            using (var overlay = new Bitmap(Math.Max(1, (int)Math.Ceiling(size.Width * k)), Math.Max(1, (int)Math.Ceiling(size.Height * k))))
+            {
+                using (Graphics = Graphics.FromImage(overlay))
+                {
+                    Graphics.ScaleTransform(k, k);
+                    foreach (Series series in chart.Series)
+                        chart.OnPostPaint(series, this, position);
+                    chart.OnPostPaint(ca, this, position);
+                }
+                Graphics = target;
+                // Only what they drew is laid over: a printer's Graphics turns the area under a translucent image into pixels.
+                Rectangle drawn = DrawnBounds(overlay);
+                if (!drawn.IsEmpty)
+                    using (Bitmap part = overlay.Clone(drawn, PixelFormat.Format32bppArgb))
+                        target.DrawImage(part, new RectangleF(drawn.X / k, drawn.Y / k, drawn.Width / k, drawn.Height / k));
+            }
+        }
+
+        /// <summary>The bounds of the pixels that are not transparent; empty when there are none.</summary>
+        private static Rectangle DrawnBounds(Bitmap bmp)
+        {
+            BitmapData data = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            var pixels = new int[bmp.Width * bmp.Height];
+            Marshal.Copy(data.Scan0, pixels, 0, pixels.Length);
+            bmp.UnlockBits(data);
+            int left = bmp.Width, top = bmp.Height, right = -1, bottom = -1;
+            for (int i = 0; i < pixels.Length; i++)
+                if ((pixels[i] >> 24) != 0)
+                {
+                    int x = i % bmp.Width, y = i / bmp.Width;
+                    left = Math.Min(left, x); right = Math.Max(right, x); top = Math.Min(top, y); bottom = Math.Max(bottom, y);
+                }
+            return right < 0 ? Rectangle.Empty : Rectangle.FromLTRB(left, top, right + 1, bottom + 1);
         }
 
         #region 凡例
@@ -407,7 +449,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Graphics g = Graphics;
             Font font = legend.Font ?? defaultFont;
             float row = font.Height * 1.3f, symbol = font.Height * 1.6f;
-            float textWidth = entries.Max(e => g.MeasureString(e.Text ?? "", font).Width);
+            float textWidth = entries.Max(e => Measure(e.Text, font).Width);
             float width = Math.Min(area.Width * legend.MaximumAutoSize / 100, symbol + textWidth + row * 0.6f);
             var r = new RectangleF(area.Right - width, area.Y, width, row * (entries.Count + 0.4f));
             if (legend.BackColor.A > 0)
@@ -523,7 +565,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 else if (count > 0)
                     xLabels.AddRange(chart.Series.First(s => s.Points.Count == count).Points.Select((p, j) => Tuple.Create(X(p, j), p.AxisLabel)));
             }
-            Func<IEnumerable<Tuple<double, string>>, Font, float> widest = (labels, f) => labels.Select(l => g.MeasureString(l.Item2, f).Width).DefaultIfEmpty(0).Max();
+            Func<IEnumerable<Tuple<double, string>>, Font, float> widest = (labels, f) => labels.Select(l => Measure(l.Item2, f).Width).DefaultIfEmpty(0).Max();
             float gap = xFont.Height * 0.3f;
             float yTitle = string.IsNullOrEmpty(ca.AxisY.Title) ? 0 : (ca.AxisY.TitleFont ?? defaultFont).Height * 1.3f;
             float xTitle = string.IsNullOrEmpty(ca.AxisX.Title) ? 0 : (ca.AxisX.TitleFont ?? defaultFont).Height * 1.3f;
@@ -572,16 +614,17 @@ namespace System.Windows.Forms.DataVisualization.Charting
             foreach (var l in yLabels)
             {
                 PointF p = At(xMin, l.Item1, 0);
-                SizeF s = g.MeasureString(l.Item2, yFont);
+                SizeF s = Measure(l.Item2, yFont);
                 if (rotated)
-                    g.DrawString(l.Item2, yFont, Brushes.Black, p.X - s.Width / 2, plot.Bottom + gap);
+                    Text(l.Item2, yFont, new RectangleF(new PointF(p.X - s.Width / 2, plot.Bottom + gap), s));
                 else
-                    g.DrawString(l.Item2, yFont, Brushes.Black, plot.Left - gap - s.Width, p.Y - s.Height / 2);
+                    Text(l.Item2, yFont, new RectangleF(new PointF(plot.Left - gap - s.Width, p.Y - s.Height / 2), s));
             }
             foreach (var l in y2Labels)
             {
                 PointF p = At(xMin, l.Item1, 1);
-                g.DrawString(l.Item2, y2Font, Brushes.Black, plot.Right + gap, p.Y - g.MeasureString(l.Item2, y2Font).Height / 2);
+                SizeF s = Measure(l.Item2, y2Font);
+                Text(l.Item2, y2Font, new RectangleF(new PointF(plot.Right + gap, p.Y - s.Height / 2), s));
             }
             // 値の軸の題は、縦なら左に横倒しで、横なら下に置く。
             if (yTitle > 0)
@@ -751,8 +794,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
             {
                 string text = Format(t, ca.AxisY.LabelStyle.Format);
                 PointF p = at(0, t);
-                SizeF s = g.MeasureString(text, yFont);
-                g.DrawString(text, yFont, Brushes.Black, p.X - s.Width - lineWidth * 2, p.Y - s.Height / 2);
+                SizeF s = Measure(text, yFont);
+                Text(text, yFont, new RectangleF(new PointF(p.X - s.Width - lineWidth * 2, p.Y - s.Height / 2), s));
             }
             Series first = chart.Series.First(s => s.Points.Count == count);
             for (int k = 0; k < count; k++)
@@ -813,13 +856,22 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 m.Groups[1].Value == "VALY" ? Format(value, m.Groups[3].Value) : (total == 0 ? 0 : value / total).ToString(m.Groups[2].Success ? m.Groups[3].Value : "P", CultureInfo.CurrentCulture));
         }
 
-        private void Text(string text, Font font, RectangleF r, StringAlignment alignment, StringAlignment lineAlignment, bool noWrap = true)
+        private static SizeF Measure(string text, Font font) => measuring.MeasureString(text ?? "", font);
+
+        /// <summary>
+        /// Draws text in r as a filled path (as the text boxes draw their glyphs), at the size that the measuring bitmap
+        /// gives the font, so that it lands where the lines do on any Graphics.
+        /// </summary>
+        private void Text(string text, Font font, RectangleF r, StringAlignment alignment = StringAlignment.Near, StringAlignment lineAlignment = StringAlignment.Near, bool noWrap = true)
         {
             using (var format = new StringFormat { Alignment = alignment, LineAlignment = lineAlignment })
+            using (var path = new GraphicsPath())
             {
                 if (noWrap)
                     format.FormatFlags = StringFormatFlags.NoWrap;
-                Graphics.DrawString(text ?? "", font, Brushes.Black, r, format);
+                float em = font.Unit == GraphicsUnit.Pixel ? font.Size : font.SizeInPoints * measuring.DpiY / 72;
+                path.AddString(text ?? "", font.FontFamily, (int)font.Style, em, r, format);
+                Graphics.FillPath(Brushes.Black, path);
             }
         }
 

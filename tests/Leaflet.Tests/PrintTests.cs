@@ -182,6 +182,54 @@ namespace Leaflet.Tests
             AssertPage(Assert.Single(Render(Export(UICommand.ExportPdf, "page", 0), 30)));
         }
 
+        /// <summary>The points of the part (fractions of the page) of page darker than limit in each colour: text and black lines, not the bars.</summary>
+        static Point[] Dark(Bitmap page, RectangleF part, int limit) =>
+            Enumerable.Range((int)(part.Top * page.Height), (int)(part.Height * page.Height)).SelectMany(y => Enumerable.Range((int)(part.Left * page.Width), (int)(part.Width * page.Width))
+                .Where(x => { Color c = page.GetPixel(x, y); return c.R < limit && c.G < limit && c.B < limit; }).Select(x => new Point(x, y))).ToArray();
+
+        /// <summary>The share of the points that have one of others within two pixels.</summary>
+        static double Near(Point[] points, Point[] others)
+        {
+            var set = new System.Collections.Generic.HashSet<Point>(others);
+            return points.Count(p => Enumerable.Range(-2, 5).Any(dx => Enumerable.Range(-2, 5).Any(dy => set.Contains(new Point(p.X + dx, p.Y + dy))))) / (double)Math.Max(1, points.Length);
+        }
+
+        /// <summary>The graph's texts and lines in part of printed are where the export (scaled to it) has them, and no others.</summary>
+        static void AssertGraphAsExported(Bitmap export, Bitmap printed, RectangleF part)
+        {
+            // Scaled down, thin strokes turn grey: the dark points of either are looked for among the grey and dark of the other.
+            var scaled = new Bitmap(export, printed.Size);
+            double found = Near(Dark(scaled, part, 110), Dark(printed, part, 230)), extra = Near(Dark(printed, part, 110), Dark(scaled, part, 230));
+            Assert.True(found > 0.9 && extra > 0.9, $"{found:P0} of the export's texts printed, {extra:P0} of the printed ones exported");
+        }
+
+        [Fact]
+        public void AGraphPrintsOnAPageAndOnAPosterWithItsTextsWhereTheExportHasThem()
+        {
+            Open(TemplateKind.WhiteP1);
+            var data = new TelbeRo.Cube.Common.Graph.GraphData { GraphType = TelbeRo.Cube.Common.Graph.GraphData.GraphObjectType.Bar, GraphTitle = "Shop Sales", DataInsideVisible = true };
+            data.ItemListHorz.AddRange(new[] { "Apr", "May", "Jun" });
+            data.ItemListVert.AddRange(new[] { "Tokyo", "Osaka" });
+            data.NumDatas.AddRange(new[] { "30", "50", "70", "20", "40", "60" });
+            data.TableDataRowCount = 2;
+            var graph = new GraphObject { Data = data, Rectangle = new RectangleF(150, 150, 1800, 1000) };
+            form.CommandManager.Execute(new TelbeRo.Cube.Leaflet.Commands.DrawObjectCommand.InsertCommand(form.Project, form.EditView, graph));
+            var export = new Bitmap(Export(UICommand.ExportImage, "page", 0));
+            var part = new RectangleF(150 / 2100f, 150 / 2970f, 1800 / 2100f, 1000 / 2970f);
+            AssertGraphAsExported(export, Assert.Single(Printed<PrintPreviewForm>(UICommand.Print, PrintButton, 100)), part);
+
+            // The poster's upper sheets side by side are the upper half of the page.
+            Array.ForEach(Directory.GetFiles(dir), File.Delete);
+            Bitmap[] sheets = Printed<PosterPrintForm>(UICommand.PrintPoster, poster => poster.Controls.OfType<Button>().Single(b => b.Text == "印刷").PerformClick(), 50);
+            var top = new Bitmap(sheets[0].Width * 2, sheets[0].Height);
+            using (var g = Graphics.FromImage(top))
+            {
+                g.DrawImage(sheets[0], 0, 0, sheets[0].Width, sheets[0].Height);
+                g.DrawImage(sheets[1], sheets[0].Width, 0, sheets[0].Width, sheets[0].Height);
+            }
+            AssertGraphAsExported(export.Clone(new Rectangle(0, 0, export.Width, export.Height / 2), export.PixelFormat), top, new RectangleF(part.X, part.Y * 2, part.Width, part.Height * 2));
+        }
+
         [DllImport("libcups.so.2")]
         static extern void cupsSetServer(string server);
 
