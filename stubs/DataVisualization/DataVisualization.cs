@@ -394,8 +394,13 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 // Only what they drew is laid over: a printer's Graphics turns the area under a translucent image into pixels.
                 Rectangle drawn = DrawnBounds(overlay);
                 if (!drawn.IsEmpty)
+                {
+                    InterpolationMode mode = target.InterpolationMode;
+                    target.InterpolationMode = InterpolationMode.HighQualityBicubic;
                     using (Bitmap part = overlay.Clone(drawn, PixelFormat.Format32bppArgb))
                         target.DrawImage(part, new RectangleF(drawn.X / k, drawn.Y / k, drawn.Width / k, drawn.Height / k));
+                    target.InterpolationMode = mode;
+                }
             }
         }
 
@@ -871,7 +876,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
                     format.FormatFlags = StringFormatFlags.NoWrap;
                 float em = font.Unit == GraphicsUnit.Pixel ? font.Size : font.SizeInPoints * measuring.DpiY / 72;
                 path.AddString(text ?? "", font.FontFamily, (int)font.Style, em, r, format);
+                SmoothingMode mode = Graphics.SmoothingMode;
+                Graphics.SmoothingMode = SmoothingMode.AntiAlias;
                 Graphics.FillPath(Brushes.Black, path);
+                Graphics.SmoothingMode = mode;
             }
         }
 
