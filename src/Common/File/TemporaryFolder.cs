@@ -71,7 +71,8 @@ namespace TelbeRo.Common.File
             {
                 // Deletes recursively, so everything placed inside goes with it. Nulling path
                 // prevents a second delete.
-                Directory.Delete(path, true);
+                try { Directory.Delete(path, true); }
+                catch (Exception) { if (disposing) throw; }
                 path = null;
             }
         }
