@@ -688,6 +688,7 @@ namespace TelbeRo.Common.Forms
         /// </summary>
         private void MakeImageList()
         {
+            this.ClearLargeImageList();
             largeImageList = new DisposableImageList();
             largeImageList.ImageList.ColorDepth = ColorDepth.Depth32Bit;
 
@@ -1093,7 +1094,10 @@ namespace TelbeRo.Common.Forms
 
             // The comparer gets its own clone because currentPidl is disposed whenever the folder
             // changes or the control resets.
-            this.ListViewItemSorter = new ListViewItemComparer(e.Column, colSortInfo[e.Column], isMyComputer, CurrentPidl.Clone());
+            if (CurrentPidl != null)
+            {
+                this.ListViewItemSorter = new ListViewItemComparer(e.Column, colSortInfo[e.Column], isMyComputer, CurrentPidl.Clone());
+            }
 
             base.OnColumnClick(e);
         }
