@@ -343,6 +343,10 @@ namespace TelbeRo.Common.Forms
 		private int HitTest(Point pt)
 		{
 			int x = -1, y = -1;
+			if (ItemSize.Width + ItemInterval.Width == 0 || ItemSize.Height + ItemInterval.Height == 0)
+			{
+				return -1;
+			}
 			// The point is shifted by the scroll offsets into content space. A point in the gap
 			// after an item gives -1 for that axis.
 			x = (pt.X + HorizontalScroll.Value - ViewPadding.Width) / (ItemSize.Width + ItemInterval.Width);
@@ -397,6 +401,10 @@ namespace TelbeRo.Common.Forms
 		protected int GetTopLeftItemIndex(Rectangle rect)
 		{
 			int x = 0, y = 0;
+			if (ItemSize.Width + ItemInterval.Width == 0 || ItemSize.Height + ItemInterval.Height == 0)
+			{
+				return 0;
+			}
 			x = (rect.Left + HorizontalScroll.Value - ViewPadding.Width) / (ItemSize.Width + ItemInterval.Width);
 			// A position in the gap rounds up to the next item. Both axes are then clamped to the
 			// grid, so Count 0 returns 0.
@@ -534,6 +542,7 @@ namespace TelbeRo.Common.Forms
 
 		protected override void OnMouseLeave(EventArgs e)
 		{
+			base.OnMouseLeave(e);
 			if (!ReadOnly && IsValidIndex(hoverItemIndex))
 			{
 				// Invalidate only queues the repaint. The index is cleared before painting runs,
