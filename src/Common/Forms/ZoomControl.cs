@@ -248,7 +248,7 @@ namespace TelbeRo.Common.Forms
             {
                 var contentSize = source.ContentSizeAsPixel;
                 // Content pixels per thumbnail pixel, e.g. 2000 / 200 = 10.
-                var ratio = contentSize.Width / BitmapRectangle.Width;
+                var ratio = (float)contentSize.Width / BitmapRectangle.Width;
 
                 if ( dragFrame )
                 {
