@@ -70,7 +70,7 @@ namespace TelbeRo.Common.Imaging {
 			// The format is checked before the clipboard is opened, so it is opened only when a
 			// metafile is present. Zero is returned when either step fails.
 			if ( ClipboardContainsEnhMetafile && OpenClipboard(hwnd)) {
-				hemf = GetClipboardData(CF_ENHMETAFILE);
+				hemf = CopyEnhMetaFile(GetClipboardData(CF_ENHMETAFILE), null);
 				CloseClipboard();
 			}
 			return hemf;
