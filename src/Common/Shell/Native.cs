@@ -75,7 +75,7 @@ namespace TelbeRo.Common.Shell
     /// Explicit layout reproduces a native union: the string pointers and the offset share the
     /// bytes after uType, and uType decides which one is valid.
     /// </summary>
-    [StructLayout(LayoutKind.Explicit)]
+    [StructLayout(LayoutKind.Explicit, Size = 264)]
     internal struct STRRET
     {
         [FieldOffset(0)]
