@@ -484,11 +484,19 @@ namespace TelbeRo.Common.Shell {
     }
 
     /// <summary>
-    /// ハッシュ値を返す。Equalsをオーバライドしたことによる警告を防ぐための実装。
+    /// ハッシュ値を返す。Equalsと同じくバッファの内容から計算する。
     /// </summary>
     /// <returns>ハッシュ値</returns>
     public override int GetHashCode(){
-      return base.GetHashCode();
+      if(pidl == IntPtr.Zero){
+        return 0;
+      }
+      int hash = 17;
+      int length = this.BufferSize;
+      for(int i = 0; i < length; i++){
+        hash = unchecked(hash * 31 + Marshal.ReadByte(pidl, i));
+      }
+      return hash;
     }
 
     #region IDisposeableの実装
