@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using Microsoft.Win32.SafeHandles;
 using System.Security.AccessControl;
 using System.Threading;
 using System.Windows.Forms;
@@ -49,12 +50,14 @@ namespace TelbeRo.Cube.Common {
 				return true;
 			}
 
-			// A manual-reset named event, created unsignalled. WaitOne below has no timeout and
-			// blocks until another process sets it.
+			// A manual-reset named event, created unsignalled. The wait below blocks until another
+			// process sets it or the started menu process exits.
 			using (var wait = new EventWaitHandle(false, EventResetMode.ManualReset, @"Sample_Vendor_DoubleClick")) {
 				try {
 					using(var process = Process.Start(new ProcessStartInfo(CubeMenuPath) { UseShellExecute = false })) {
-						wait.WaitOne();
+						using (var exited = new ManualResetEvent(false) { SafeWaitHandle = new SafeWaitHandle(process.Handle, false) }) {
+							WaitHandle.WaitAny(new WaitHandle[] { wait, exited });
+						}
 						try {
 							// Once signalled, false is returned if the mutex still does not exist.
 							using (var mutex = Mutex.OpenExisting(@"Sample_Vendor_Kintaro", MutexRights.FullControl)) {
