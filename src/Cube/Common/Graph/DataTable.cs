@@ -337,7 +337,7 @@ namespace TelbeRo.Cube.Common.Graph
             // Enter in the last row, when not in the last column, jumps to the first non-read-only
             // row of the next column, so data is entered column by column. In the last column
             // Enter keeps the default behaviour.
-            if (((keyData & Keys.KeyCode) == Keys.Return) && (this.CurrentCell.RowIndex == this.Rows.Count - 1) && (this.CurrentCell.ColumnIndex < this.Columns.Count - 1))
+            if (((keyData & Keys.KeyCode) == Keys.Return) && (this.CurrentCell != null) && (this.CurrentCell.RowIndex == this.Rows.Count - 1) && (this.CurrentCell.ColumnIndex < this.Columns.Count - 1))
             {
                 int x = 0;
                 foreach (DataGridViewRow row in this.Rows)
@@ -347,7 +347,8 @@ namespace TelbeRo.Cube.Common.Graph
 
                     x++;
                 }
-                this.CurrentCell = this[CurrentCell.ColumnIndex + 1, x];
+                if (x < this.Rows.Count)
+                    this.CurrentCell = this[CurrentCell.ColumnIndex + 1, x];
                 // Returning true consumes the key, so the grid does not also move the current
                 // cell.
                 return true;
@@ -363,7 +364,7 @@ namespace TelbeRo.Cube.Common.Graph
         {
             // This is the same rule as ProcessDialogKey, repeated so Enter behaves the same
             // whether or not a cell is being edited.
-            if ((e.KeyCode == Keys.Return) && (this.CurrentCell.RowIndex == this.Rows.Count - 1) && (this.CurrentCell.ColumnIndex < this.Columns.Count - 1))
+            if ((e.KeyCode == Keys.Return) && (this.CurrentCell != null) && (this.CurrentCell.RowIndex == this.Rows.Count - 1) && (this.CurrentCell.ColumnIndex < this.Columns.Count - 1))
             {
                 int x = 0;
                 foreach (DataGridViewRow row in this.Rows)
@@ -373,7 +374,8 @@ namespace TelbeRo.Cube.Common.Graph
 
                     x++;
                 }
-                this.CurrentCell = this[CurrentCell.ColumnIndex + 1, x];
+                if (x < this.Rows.Count)
+                    this.CurrentCell = this[CurrentCell.ColumnIndex + 1, x];
                 return true;
             }
             return base.ProcessDataGridViewKey(e);
