@@ -833,13 +833,14 @@ namespace TelbeRo.Cube.Common.Graph {
         }
 
         /// <summary>
-        /// Empties the three item lists so loaded entries replace the current ones instead of being
+        /// Empties the four item lists so loaded entries replace the current ones instead of being
         /// appended. Scalar fields are overwritten only by the chunks that are present.
         /// </summary>
         public void OnReadReady() {
             this.ItemListVert.Clear();
             this.ItemListHorz.Clear();
             this.NumDatas.Clear();
+            this.RangeItemList.Clear();
         }
 
         public void OnReadSuccess() {
