@@ -48,6 +48,12 @@ namespace TelbeRo.Cube.Common.Graph
         {
             Rectangle outputRect = new Rectangle(0, 0, OutputSize.Width, OutputSize.Height);
 
+            if (OutputSize.Width <= 0 || OutputSize.Height <= 0)
+            {
+                e.Graphics.Clear(Color.Gray);
+                return;
+            }
+
             // Leaves 20 pixels of the client area free, 10 on each side once centred. For example,
             // a 420x320 client with 800x600 output gives min(0.5, 0.5) = 0.5.
             float wRatio = (float)(ClientSize.Width - 20) / OutputSize.Width;
