@@ -490,7 +490,7 @@ namespace TelbeRo.Cube.Common.Graph.Pages
         /// <summary>データセル設定</summary>
         private void SetData(int vertItemCount, int horzItemCount)
         {
-            int hBias = vertItemCount == 0 ? 0 : 1;
+            int hBias = vertItemCount == 0 && GraphData.GraphType != GraphData.GraphObjectType.Histogram && GraphData.GraphType != GraphData.GraphObjectType.PopulationPyramid ? 0 : 1;
             hBias = GraphData.GraphType == GraphData.GraphObjectType.Composition ? hBias + 1 : hBias;
             int vBias = horzItemCount == 0 ? 0 : 1;
             int tmpColNum = horzItemCount == 0 ? 1 : horzItemCount;
