@@ -241,7 +241,7 @@ namespace TelbeRo.Cube.Common.Graph.States
 				series.IsVisibleInLegend = false;
 
 				// Colours wrap around the palette, e.g. with 10 colours series 10 takes colour 0.
-				Color thisColor = GraphData.GetColorPattern(data.ColorPattern)[vertIndex % chart.PaletteCustomColors.Count()];
+				Color thisColor = GraphData.GetColorPattern(data.ColorPattern)[vertIndex % GraphData.GetColorPattern(data.ColorPattern).Count()];
 				chart.Legends[0].CustomItems.Add(thisColor, seriesName);
 				chart.Series.Add(series);
 
