@@ -614,7 +614,7 @@ namespace TelbeRo.Cube.Common.Graph.States
 				// MEMO:余りの部分をマイナスからプラスに持ってくる
 				if (iconSizeZanSa > 0)
 				{
-					Rectangle rect = default(Rectangle);
+					Rectangle rect = new Rectangle(baseValuePoint.X - (tickMarkWidth * iconCount) - iconSizeZanSa, drawRect.Top, iconSizeZanSa, drawRect.Height);
 					// The right-hand part of the bitmap is taken so the partial icon lines up
 					// against the full icons next to it.
 					Rectangle bmpRect = new Rectangle(32 - iconSizeZanSaSrcWidth, 0, iconSizeZanSaSrcWidth, 32);
