@@ -158,6 +158,22 @@ namespace Leaflet.Tests
         }
 
         [Fact]
+        public void AStackScalesToItsSegmentsAboveAndBelowZero()
+        {
+            // Series X = [3, 5] and Y = [4, -1]: B stacks 5 above zero and -1 below it.
+            var data = new GraphData { GraphType = Type.Stack };
+            data.ItemListHorz.AddRange(new[] { "A", "B" });
+            data.ItemListVert.AddRange(new[] { "X", "Y" });
+            data.NumDatas.AddRange(new[] { "3", "5", "4", "-1" });
+            data.TableDataRowCount = 2;
+            using (var bmp = new Bitmap(800, 600))
+            using (var g = Graphics.FromImage(bmp))
+                Assert.True(data.Draw(g, new Rectangle(0, 0, 800, 600)));
+            Assert.InRange(data.State.Scale.ScaleMinValue, -5, -1);
+            Assert.InRange(data.State.Scale.ScaleMaxValue, 7, 10);
+        }
+
+        [Fact]
         public void AGraphSavedFromTheWizardOpensAgainTheSame() => WithMainForm(form =>
         {
             string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "graph-" + Guid.NewGuid().ToString("N"))).FullName;

@@ -24,9 +24,11 @@ namespace TelbeRo.Cube.Common.Graph.States
 
 		protected override void SetScale(Chart chart, GraphData data)
 		{
-			// The scale must cover the stack height, so values are summed per category across
-			// series, e.g. A[3,5] and B[4,-1] give totals [7,4].
+			// The scale must cover the stack height, so positive and negative values are summed
+			// separately per category across series, e.g. A[3,5] and B[4,-1] give positive
+			// totals [7,5] and negative totals [0,-1].
 			List<double> totalList = new List<double>();
+			List<double> negList = new List<double>();
 
 			for (int vao = 0; vao < chart.Series.Count; vao++)
 			{
@@ -34,24 +36,32 @@ namespace TelbeRo.Cube.Common.Graph.States
 
 				for (int x = 0; x < series.Points.Count; x++)
 				{
+					double y = series.Points[x].YValues[0];
 					if (x >= totalList.Count)
 					{
-						totalList.Add(series.Points[x].YValues[0]);
+						totalList.Add(y > 0 ? y : 0.0);
+						negList.Add(y < 0 ? y : 0.0);
+					}
+					else if (y > 0)
+					{
+						totalList[x] += y;
 					}
 					else
 					{
-						totalList[x] += series.Points[x].YValues[0];
+						negList[x] += y;
 					}
 				}
 			}
 
-			// 0 and 100 remain only when there are no points. The first total replaces both.
+			// 0 and 100 remain only when there are no points. The first category's extents replace both.
 			double minVal = 0.0;
 			double maxVal = 100.0;
 			for (int x = 0; x < totalList.Count; x++)
 			{
-				minVal = (x == 0) ? totalList[x] : System.Math.Min(minVal, totalList[x]);
-				maxVal = (x == 0) ? totalList[x] : System.Math.Max(maxVal, totalList[x]);
+				double low = (negList[x] < 0) ? negList[x] : totalList[x];
+				double high = (totalList[x] > 0) ? totalList[x] : negList[x];
+				minVal = (x == 0) ? low : System.Math.Min(minVal, low);
+				maxVal = (x == 0) ? high : System.Math.Max(maxVal, high);
 			}
 			graphScale.DataMaxValue = maxVal;
 			graphScale.DataMinValue = minVal;
