@@ -1074,8 +1074,9 @@ namespace TelbeRo.Cube.Common.Pocket
 							{
 								// ポケットパス
 								string path = pocket.Path;
-								// 指定されたパスにポケットのパスが含まれていたら
-								if (fullPath.Contains(path))
+								// 指定されたパスがポケットそのものかその配下なら
+								if (string.Equals(fullPath, path, StringComparison.OrdinalIgnoreCase) ||
+									fullPath.StartsWith(path.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
 								{
 									contains = true;
 									break;
@@ -1319,7 +1320,7 @@ namespace TelbeRo.Cube.Common.Pocket
 				{
 					// 	現在の場所がポケットフォルダの内、外かを判断する
 
-					string path = parentPidl.PathName;
+					string path = parentPidl != null ? parentPidl.PathName : null;
 					if (string.IsNullOrEmpty(path))
 					{
 						toUpToolBtn.Enabled = false;
@@ -1330,10 +1331,9 @@ namespace TelbeRo.Cube.Common.Pocket
 					{
 						string pocketPath = pocket.Path;
 						
-						// Containment is a substring test on the path text, not an ancestry test,
-						// so any parent path that contains a pocket path keeps the Up button
-						// enabled.
-						if (path.Contains(pocketPath))
+						// The parent must be the pocket folder itself or lie below it.
+						if (string.Equals(path, pocketPath, StringComparison.OrdinalIgnoreCase) ||
+							path.StartsWith(pocketPath.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
 						{
 							// ポケット内ならイネーブル
 							toUpToolBtn.Enabled = true;
