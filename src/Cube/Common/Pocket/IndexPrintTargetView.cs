@@ -164,6 +164,7 @@ namespace TelbeRo.Cube.Common.Pocket
       }
 
       this.items.Clear();
+      this.checkedIndexes.Clear();
       // Count drives what the tile view paints and hit-tests; it must drop to zero with the list.
       this.Count = 0;
     }
