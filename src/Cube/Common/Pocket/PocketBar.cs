@@ -578,9 +578,9 @@ namespace TelbeRo.Cube.Common.Pocket
                 foreach (Pocket pocket in pockets)
                 {
                     string rootPath = pocket.Path;
-                    // This is a plain substring test on the path, the same as the one used in
-                    // UpdateUpButton.
-                    if (path.Contains(rootPath))
+                    // The path must be the pocket folder itself or lie below it.
+                    if (string.Equals(path, rootPath, StringComparison.OrdinalIgnoreCase) ||
+                        path.StartsWith(rootPath.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
                     {
                         //リストアップされたポケットの配下にあればよしとする
                         ok = true;
@@ -661,7 +661,7 @@ namespace TelbeRo.Cube.Common.Pocket
                     if (pocketLock)
                     {
                         //親フォルダがポケット配下か確認する
-                        string currentParentDirectory = currentParentPidl.PathName;
+                        string currentParentDirectory = currentParentPidl == null ? null : currentParentPidl.PathName;
                         // An empty parent path, such as a virtual folder, is treated as outside
                         // every pocket.
                         if (string.IsNullOrEmpty(currentParentDirectory))
@@ -674,8 +674,9 @@ namespace TelbeRo.Cube.Common.Pocket
                         {
                             string rootPath = pocket.Path;
 
-                            //途中に無関係なフォルダ文字列名が含まれていたときに偽陽性になることには注意すること
-                            if (currentParentDirectory.Contains(rootPath))
+                            // The parent must be the pocket folder itself or lie below it.
+                            if (string.Equals(currentParentDirectory, rootPath, StringComparison.OrdinalIgnoreCase) ||
+                                currentParentDirectory.StartsWith(rootPath.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
                             {
                                 toUpToolBtn.Enabled = true;
                                 return;
