@@ -187,6 +187,10 @@ namespace TelbeRo.Cube.Common.Pocket
 
         internal override bool OnCompButtonClicked()
         {
+            if (this.printerComboBox.SelectedIndex < 0)
+            {
+                return false;
+            }
             string printerName = (string)this.printerComboBox.Items[this.printerComboBox.SelectedIndex];
 
             int from;
