@@ -100,7 +100,7 @@ namespace TelbeRo.Cube.Leaflet.Draws.Effects
         private SizeF CalcNeedPixel(SizeF size, DrawArgs args)
         {
             float width = 0, height = 0;
-            if (args.Mode == DrawMode.Drawing)
+            if (args.Mode == DrawMode.Edit)
             {
                 SizeF device = args.ProjectToDeviceMatrix.TransformVector(size);
                 width = device.Width;
