@@ -597,7 +597,15 @@ namespace TelbeRo.Cube.PaintLib.QGX.Utility
 			if (null == InnerStream)
 				throw new ObjectDisposedException(GetType().FullName);
 
-			return InnerStream.Read(bytes, offset, count);
+			int total = 0;
+			while (total < count)
+			{
+				int len = InnerStream.Read(bytes, offset + total, count - total);
+				if (len <= 0)
+					break;
+				total += len;
+			}
+			return total;
 		}
 
 		/// <summary>ドライバ固有のクローズ処理を行います</summary>
