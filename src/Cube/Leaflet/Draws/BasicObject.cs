@@ -24,7 +24,6 @@ namespace TelbeRo.Cube.Leaflet.Draws
         Edit = 0,
         Print,
         Image,
-        Drawing,
     }
 
     /// <summary>

@@ -35,7 +35,7 @@ namespace TelbeRo.Cube.Leaflet.Draws
             {
                 this.bindedObject.Draw(args);
             }
-            else if (args.Mode == DrawMode.Edit || args.Mode == DrawMode.Drawing)
+            else if (args.Mode == DrawMode.Edit)
             {
                 GraphicsState state = this.BeginRotation(args.G);
                 RectangleF rc = this.Rectangle;

@@ -138,7 +138,7 @@ namespace TelbeRo.Cube.Leaflet.Draws.Effects
         private SizeF CalcNeedPixel(SizeF size, DrawArgs args)
         {
             float width = 0, height = 0;
-            if (args.Mode == DrawMode.Drawing)
+            if (args.Mode == DrawMode.Edit)
             {
                 SizeF device = args.ProjectToDeviceMatrix.TransformVector(size);
                 width = device.Width;
@@ -146,7 +146,7 @@ namespace TelbeRo.Cube.Leaflet.Draws.Effects
             }
             else
             {
-                // Outside Drawing mode, the size is scaled by the target DPI; at 600 DPI, a width
+                // Outside Edit mode, the size is scaled by the target DPI; at 600 DPI, a width
                 // of 254 gives 600 pixels.
                 width = args.G.DpiX / 254.0f * size.Width;
                 height = args.G.DpiY / 254.0f * size.Height;

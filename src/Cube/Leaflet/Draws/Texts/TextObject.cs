@@ -246,7 +246,7 @@ namespace TelbeRo.Cube.Leaflet.Draws.Texts
             Graphics g = args.G;
             GraphicsState state = this.BeginRotation(g);
             g.SmoothingMode = SmoothingMode.AntiAlias;
-            if (string.IsNullOrWhiteSpace(this.Text) && (args.Mode == DrawMode.Edit || args.Mode == DrawMode.Drawing))
+            if (string.IsNullOrWhiteSpace(this.Text) && args.Mode == DrawMode.Edit)
             {
                 using (Pen pen = new Pen(Color.LightGray, 0) { DashStyle = DashStyle.Dash })
                 {
