@@ -30,9 +30,9 @@ namespace TelbeRo.Cube.Common.Graph.States
 			List<double> totalList = new List<double>();
 			List<double> negList = new List<double>();
 
-			for (int vao = 0; vao < chart.Series.Count; vao++)
+			for (int seriesIndex = 0; seriesIndex < chart.Series.Count; seriesIndex++)
 			{
-				Series series = chart.Series[vao];
+				Series series = chart.Series[seriesIndex];
 
 				for (int x = 0; x < series.Points.Count; x++)
 				{
