@@ -154,9 +154,9 @@ namespace TelbeRo.Cube.Leaflet.Draws.Effects
 
             // キャッシュ生成
             Utility.ReleaseObj(ref reflectionBitmap);
-            // Releases the previous bitmap. Width gets a 4-pixel margin on each side; height gets
-            // 4 rows only at the bottom, since drawing starts at y 0.
-            reflectionBitmap = new Bitmap((int)pixel.Width + 8, (int)pixel.Height + 4);
+            // Releases the previous bitmap. Width gets a margin of MarginPixel on each side; height
+            // gets one only at the bottom, since drawing starts at y 0.
+            reflectionBitmap = new Bitmap((int)pixel.Width + MarginPixel * 2, (int)pixel.Height + MarginPixel);
 
             using (Graphics g = Graphics.FromImage(reflectionBitmap))
             {

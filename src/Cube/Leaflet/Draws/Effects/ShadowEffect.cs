@@ -236,8 +236,8 @@ namespace TelbeRo.Cube.Leaflet.Draws.Effects
             lastDrawMode = args.Mode;
 
             int radius = 0;
-            // The extra 8 pixels give a 4-pixel margin on each side, matching MarginPixel.
-            using (Bitmap bmp = new Bitmap((int)pixel.Width + 8, (int)pixel.Height + 8))
+            // A margin of MarginPixel on each side.
+            using (Bitmap bmp = new Bitmap((int)pixel.Width + MarginPixel * 2, (int)pixel.Height + MarginPixel * 2))
             {
                 using (Graphics g = Graphics.FromImage(bmp))
                 {
