@@ -138,7 +138,13 @@ namespace Leaflet.Tests
         {
             Open(TemplateKind.WhiteL2);
             bool previewed = false;
-            Bitmap sheet = Assert.Single(Printed<PrintPreviewForm>(UICommand.PrintManuscriptPaper, p => { previewed = p.PrintImageList[0].Width > p.PrintImageList[0].Height; PrintButton(p); }, 50));
+            Bitmap sheet = Assert.Single(Printed<PrintPreviewForm>(UICommand.PrintManuscriptPaper, p =>
+            {
+                // The printer's margins are taken on the landscape paper: what the printable area leaves of it on each side.
+                p.GetPrinterOffset(out float left, out float top, out float right, out float bottom);
+                previewed = p.PrintImageList[0].Width > p.PrintImageList[0].Height && right >= 0 && bottom >= 0;
+                PrintButton(p);
+            }, 50));
             Assert.True(previewed && sheet.Width > sheet.Height);
             Func<Func<int, Color>, int, int[]> lines = (pixel, count) => Enumerable.Range(1, count - 1)
                 .Where(i => pixel(i).GetBrightness() < 0.85f && pixel(i - 1).GetBrightness() >= 0.85f).ToArray();

@@ -380,9 +380,12 @@ namespace TelbeRo.Common.Forms.Printing
             topMargin = printableArea.Top;
             // The right margin is whatever remains of the paper width, in hundredths of an inch.
             // For a paper width of 850, a left offset of 25 and a printable width of 800, it is
-            // 25.
-            rightMargin = this.Document.DefaultPageSettings.PaperSize.Width - leftMargin - printableArea.Width;
-            bottomMargin = this.Document.DefaultPageSettings.PaperSize.Height - topMargin - printableArea.Height;
+            // 25. The paper size is given portrait, so in landscape its width and height are
+            // swapped like the printable area.
+            PaperSize paperSize = this.Document.DefaultPageSettings.PaperSize;
+            bool landscape = this.Document.DefaultPageSettings.Landscape;
+            rightMargin = (landscape ? paperSize.Height : paperSize.Width) - leftMargin - printableArea.Width;
+            bottomMargin = (landscape ? paperSize.Width : paperSize.Height) - topMargin - printableArea.Height;
         }
 
         /// <summary>
