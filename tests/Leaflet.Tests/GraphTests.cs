@@ -178,14 +178,24 @@ namespace Leaflet.Tests
         {
             string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "graph-" + Guid.NewGuid().ToString("N"))).FullName;
             // In the file dialog: go to dir, type the name, press its OK button.
-            Action<GraphNaviForm, string> file = (w, button) => WhileModal(f => f is CubeFileDialog, dlg =>
+            Action<GraphNaviForm, string, string> file = (w, button, name) => WhileModal(f => f is CubeFileDialog, dlg =>
             {
                 Field<FileListView>(dlg, "fileListView").OpenFolder(dir);
-                Field<TextBox>(dlg, "FileNameEdit").Text = "g.qgg";
+                Field<TextBox>(dlg, "FileNameEdit").Text = name;
                 Field<Button>(dlg, "OpenSaveBtn").PerformClick();
             }, () => Click(w, button));
-            Wizard(form, UICommand.InsertGraph, w => { Fill(w, "lineRadioBtn", 3, 1, 2); file(w, "saveButton"); Click(w, "completeButton"); });
-            Wizard(form, UICommand.InsertGraph, w => { file(w, "readButton"); Click(w, "completeButton"); });
+            string refused = null;
+            Wizard(form, UICommand.InsertGraph, w =>
+            {
+                Fill(w, "lineRadioBtn", 3, 1, 2);
+                file(w, "saveButton", "g.qgg");
+                // A file cut short is refused with a message, and the graph in the wizard stays as it was.
+                File.WriteAllBytes(Path.Combine(dir, "cut.qgg"), File.ReadAllBytes(Path.Combine(dir, "g.qgg")).Take(100).ToArray());
+                refused = Answer(DialogResult.OK, () => file(w, "readButton", "cut.qgg"));
+                Click(w, "completeButton");
+            });
+            Assert.NotNull(refused);
+            Wizard(form, UICommand.InsertGraph, w => { file(w, "readButton", "g.qgg"); Click(w, "completeButton"); });
             var graphs = form.Project.CurPage.DrawObjects.Cast<GraphObject>().ToArray();
             Assert.Equal(Type.Line, graphs[1].Data.GraphType);
             Assert.Equal(Chunks(graphs[0].Data), Chunks(graphs[1].Data));

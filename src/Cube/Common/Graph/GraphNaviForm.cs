@@ -470,7 +470,15 @@ namespace TelbeRo.Cube.Common.Graph {
 						this.openFilePath = "";
 						return;
 					}
-					LoadData(openFilePath);
+					try {
+						// The file is read once into a scratch copy, so a damaged one leaves the current data as it was.
+						ChunkSerializer.Unserialize(openFilePath, GraphUtility.FilePrefix, new GraphData());
+						LoadData(openFilePath);
+					}
+					catch (Exception ex) {
+						MsgBox.Warning(ex.Message);
+						this.openFilePath = "";
+					}
 				}
 			}
 		}
